@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Obnotro.Util;
 using UnityEngine;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Activeness;

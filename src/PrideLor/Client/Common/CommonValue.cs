@@ -1,0 +1,16 @@
+using System;
+using System.IO;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Where the client finds its static data.
+    /// </summary>
+    public static class CommonValue
+    {
+        /// <summary>
+        /// The static data shipped with the client.
+        /// </summary>
+        public static readonly string InStaDataDir = Path.Combine(AppContext.BaseDirectory, "Data");
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data.StaticData;
+
+namespace PrideLor.Client.Data.Item
+{
+    /// <summary>
+    /// An item the player owns: what it is, and where it lies (column and index in it).
+    /// </summary>
+    public class CEquipItem
+    {
+        public CItemInfo m_ItemInfo;
+        public Item_Column m_nColumn;
+        public ushort m_nIndex;
+        public ushort m_nCount = 1;
+
+        public CItemInfo ItemInfo
+        {
+            get { return m_ItemInfo; }
+        }
+    }
+
+    /// <summary>
+    /// The items a player owns, in the bag and the wardrobe, as the server syncs them.
+    /// </summary>
+    public class PlayerItem
+    {
+        public readonly List<CEquipItem> m_ItemList = new List<CEquipItem>();
+
+        public CEquipItem GetItemByPos(Item_Column column, ushort index)
+        {
+            return m_ItemList.Find(item => item.m_nColumn == column && item.m_nIndex == index);
+        }
+
+        /// <summary>
+        /// The first item of that type, wherever it lies.
+        /// </summary>
+        public CEquipItem GetItemByType(uint itemType)
+        {
+            return m_ItemList.Find(item => item.m_ItemInfo != null && item.m_ItemInfo.m_nType == itemType);
+        }
+
+        public bool HasTransformCloth()
+        {
+            return m_ItemList.Exists(item => item.m_nColumn == Item_Column.ItemPlayerColumn_ClothTransform);
+        }
+    }
+}

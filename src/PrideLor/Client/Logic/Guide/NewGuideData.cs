@@ -1,0 +1,49 @@
+namespace PrideLor.Client.Logic.Guide
+{
+    /// <summary>
+    /// The steps of the new player's guide.
+    /// </summary>
+    public enum NewGuideStep : byte
+    {
+        None = 0,
+        Mishu,
+        TheGuideEnds,
+    }
+
+    /// <summary>
+    /// The functions that unlock as the player goes on.
+    /// </summary>
+    public enum UnlockFuncType : byte
+    {
+        None = 0,
+        Activity,
+        Welfare,
+        MagicArray,
+        StarShow,
+        Puzzle,
+        CatTreasure,
+        OneYuan,
+        FirstRechange,
+        TotalRechange,
+        TotalConsume,
+        DailyConsume,
+        Exchange,
+        LoveFund,
+        FresherReward,
+        FresherQuest,
+        OnlineTime,
+    }
+
+    /// <summary>
+    /// Where the player is in the guide, as the server syncs it.
+    /// </summary>
+    public static class NewGuideData
+    {
+        public static NewGuideStep m_NewGuideStep;
+
+        /// <summary>
+        /// Whether the current step is finished.
+        /// </summary>
+        public static bool m_GuideStepComplete;
+    }
+}

@@ -379,7 +379,7 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
             }
             else
             {
-                TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Quest_HaveRewardError"), null);
+                TipsBoxControl.ShowOKTipsBox(SystemTips.GetTipsContent("Quest_HaveRewardError"), null);
             }
         }
         //刷新任务完成状态

@@ -910,7 +910,7 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         }
         else
         {
-            TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Recharge_RechargeNotOpen"));
+            TipsBoxControl.ShowOKTipsBox(SystemTips.GetTipsContent("Recharge_RechargeNotOpen"));
         }
     }
 

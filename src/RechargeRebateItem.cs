@@ -81,6 +81,7 @@ public class RechargeRebateItem : MonoBehaviour
         }
         else
         {
+            SetParentState(false);
             HandleNumShow(chargeRuleVipInfo.m_nVipLevLower, mVIPNumLeftSprite);
             HandleNumShow(chargeRuleVipInfo.m_nVipLevUpper, mVIPNumRightSprite);
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 
 namespace PrideLor.Client.Logic.StarShow
@@ -18,5 +20,30 @@ namespace PrideLor.Client.Logic.StarShow
     /// </summary>
     public static class StarShowData
     {
+        /// <summary>
+        /// The rank reward table: a row for each last rank it covers.
+        /// </summary>
+        public static readonly List<StarShowRankInfo> m_RankInfoList = new List<StarShowRankInfo>();
+
+        public static IStarShowRankInfo GetRankInfoById(uint id)
+        {
+            return m_RankInfoList.Find(info => info.Index == id);
+        }
+
+        /// <summary>
+        /// The first rank of the row ending at that rank: one past the row before it.
+        /// </summary>
+        public static uint GetRankIndexFrom(uint index)
+        {
+            uint from = 1;
+            foreach (StarShowRankInfo info in m_RankInfoList)
+            {
+                if (info.Index < index && info.Index >= from)
+                {
+                    from = info.Index + 1;
+                }
+            }
+            return from;
+        }
     }
 }

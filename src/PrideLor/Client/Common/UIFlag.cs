@@ -46,5 +46,6 @@ namespace PrideLor.Client.Common
         ui_guideosu,
         ui_guidesuperosu,
         ui_guiderhythm,
+        ui_starshow_signup,
     }
 }

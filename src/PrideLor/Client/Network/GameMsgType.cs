@@ -63,6 +63,8 @@ namespace PrideLor.Client.Network
         MSG_S2C_UpdateRewardState,
         MSG_S2C_InvestorReceiveStateResult,
         MSG_S2C_RechargeRewardEnable,
+        MSG_S2C_StarShow_RefreshFanInfoRes,
+        MSG_S2C_StarShow_RefreshIdolInfoRes,
 
         MSG_C2S_GetReward,
         MSG_C2S_GetQuestState,
@@ -79,5 +81,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_RechargeRewardEnable,
         MSG_C2S_ChangeInvestNew,
         MSG_C2S_CloseNewFuntionPoint,
+        MSG_C2S_StarShow_RefreshFanInfo,
+        MSG_C2S_StarShow_RefreshIdolInfo,
     }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The sign-up guide shown over the idol view.
+/// </summary>
+public class StarShowSignUpGuideMgr : MonoBehaviour
+{
+}

@@ -99,7 +99,7 @@ public class StarShowRankItem : OverlappedItemBase
 					item = items[itemCount];
 					if (item != null) {
 						item.gameObject.SetActive(true);
-						item.InitGlobItem(ItemNumerical_Type.eAttr_BindMoney, reward.BindMoney);
+						item.InitGlobItem(ItemNumerical_Type.MBCoin, reward.BindMoney);
 					}
 				}
 				itemCount++;
@@ -110,7 +110,7 @@ public class StarShowRankItem : OverlappedItemBase
 					item = items[itemCount];
 					if (item != null) {
 						item.gameObject.SetActive(true);
-						item.InitGlobItem(ItemNumerical_Type.eAttr_Money, reward.Money);
+						item.InitGlobItem(ItemNumerical_Type.Money, reward.Money);
 					}
 				}
 				itemCount++;

@@ -75,7 +75,7 @@ public class StarShowSignUI_Idol : AStarShowBaseUI
 			m_IdolList = new List<StarShowIdolOnlineInfo>();
 
 			StarShowSignInfo signInfo = StarShowSignInfoData.GetSignInfo();
-			m_IdolList.Add(StarShowIdolOnlineInfo.Create(CommonLogicData.MainPlayer.RoleAttr.IsBoy, signInfo.m_ClothList));
+			m_IdolList.Add(StarShowIdolOnlineInfo.Create(PrideLor.Client.Logic.CommonLogicData.MainPlayer.RoleAttr.IsBoy, signInfo.m_ClothList));
 		}
 
 		int iCount = 0;

@@ -25,7 +25,7 @@ namespace PrideLor.Client.Common
             CallPlatform("sharePhoto", filePath, content, platform, shareType);
         }
 
-        private static void CallPlatform(string method, params object[] args)
+        internal static void CallPlatform(string method, params object[] args)
         {
             using (AndroidJavaClass jc = new AndroidJavaClass(PlatformClass))
             {

@@ -44,5 +44,18 @@ namespace PrideLor.Client.Data.Item
         {
             return m_ItemList.Exists(item => item.m_nColumn == Item_Column.ItemPlayerColumn_ClothTransform);
         }
+
+        /// <summary>
+        /// How many items of that type the player owns, wherever they lie.
+        /// </summary>
+        public uint GetAllItemTotalCount(uint itemType)
+        {
+            uint count = 0;
+            foreach (CEquipItem item in m_ItemList.FindAll(item => item.m_ItemInfo != null && item.m_ItemInfo.m_nType == itemType))
+            {
+                count += item.m_nCount;
+            }
+            return count;
+        }
     }
 }

@@ -19,6 +19,17 @@ namespace PrideLor.Client.Logic.CatTreasure
         /// The treasure the player is looking at.
         /// </summary>
         public static CatTreasureType TreasureType = CatTreasureType.MoneyTreasure;
+
+        /// <summary>
+        /// The free draws left.
+        /// </summary>
+        public static int m_FreeTimes;
+
+        public static bool HasFreeTimes(out int count)
+        {
+            count = m_FreeTimes;
+            return count > 0;
+        }
     }
 
     public static class CatTreasureLogic

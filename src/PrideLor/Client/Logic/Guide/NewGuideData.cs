@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Logic.Guide
 {
     /// <summary>
@@ -45,5 +47,28 @@ namespace PrideLor.Client.Logic.Guide
         /// Whether the current step is finished.
         /// </summary>
         public static bool m_GuideStepComplete;
+
+        /// <summary>
+        /// Null while no unlock show is pending.
+        /// </summary>
+        public static UnlockShowInfo UnlockInfo;
+
+        /// <summary>
+        /// The functions the player has unlocked.
+        /// </summary>
+        public static readonly HashSet<UnlockFuncType> m_UnlockedFuncs = new HashSet<UnlockFuncType>();
+
+        public static bool GetUnlockState(UnlockFuncType funcType)
+        {
+            return m_UnlockedFuncs.Contains(funcType);
+        }
+    }
+
+    /// <summary>
+    /// The functions (UnlockFuncType ids) unlocked whose unlock show has not finished.
+    /// </summary>
+    public class UnlockShowInfo
+    {
+        public List<uint> m_FunctionID = new List<uint>();
     }
 }

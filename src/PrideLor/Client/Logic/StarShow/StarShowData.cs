@@ -1,3 +1,4 @@
+using System;
 using PrideLor.Client.Network;
 
 namespace PrideLor.Client.Logic.StarShow
@@ -18,5 +19,44 @@ namespace PrideLor.Client.Logic.StarShow
     /// </summary>
     public static class StarShowData
     {
+        private static bool m_HasTips;
+
+        private static Action<bool> m_OnChangeTips;
+
+        /// <summary>
+        /// Whether the star show has news for the player; a change is told to the listeners.
+        /// </summary>
+        public static bool HasTips
+        {
+            get { return m_HasTips; }
+            set
+            {
+                if (m_HasTips != value)
+                {
+                    m_HasTips = value;
+                    if (m_OnChangeTips != null)
+                    {
+                        m_OnChangeTips(value);
+                    }
+                }
+            }
+        }
+
+        public static StarShowGuideStep CurGuideStep;
+
+        public static void RegistOnChangeTips(Action<bool> onChange)
+        {
+            m_OnChangeTips += onChange;
+        }
+
+        public static void UnRegistOnChangeTips(Action<bool> onChange)
+        {
+            m_OnChangeTips -= onChange;
+        }
+
+        public static void GoToNextGuide()
+        {
+            CurGuideStep++;
+        }
     }
 }

@@ -83,5 +83,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_CloseNewFuntionPoint,
         MSG_C2S_StarShow_RefreshFanInfo,
         MSG_C2S_StarShow_RefreshIdolInfo,
+        MSG_C2S_GetInvestCount,
+        MSG_C2S_GetInvestorReceiveState,
     }
 }

@@ -110,14 +110,14 @@ public class PlayerGuideStyle : PlayerStyle
     void OnBonusEffect(ContinuousBeatBonus beatBonus)
     {
         // Event names come from the enum's name, so the FSM events must match each level's name. A
-        // later Normal stops effects only when coming down from a higher level. Repeated Normal
+        // later None stops effects only when coming down from a higher level. Repeated None
         // does nothing.
-        if (beatBonus > ContinuousBeatBonus.Normal)
+        if (beatBonus > ContinuousBeatBonus.None)
         {
             SendEventByMaker("PlayEffect_" + beatBonus);
             SendEventByMaker("PlayEffect_Trail_"+beatBonus);
         }
-        else if (m_CurrentEffectLv != ContinuousBeatBonus.Normal)
+        else if (m_CurrentEffectLv != ContinuousBeatBonus.None)
         {
             SendEventByMaker("StopEffect");
             // Removes the noticer that OnShowDance attached.

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using PrideLor.Client.Data.Item;
+using UnityEngine;
 
 namespace PrideLor.Client.Logic
 {
@@ -29,6 +31,38 @@ namespace PrideLor.Client.Logic
         public PlayerItem RoleItem
         {
             get { return m_RoleItem; }
+        }
+
+        /// <summary>
+        /// The stage effect a dancer wears, as the resource loader gives it.
+        /// </summary>
+        public static GameObject s_StageEffect;
+
+        private GameObject m_StageEffect;
+
+        /// <summary>
+        /// The player's model in the scene.
+        /// </summary>
+        public GameObject RoleBody { get; set; }
+
+        /// <summary>
+        /// The objects that draw the body, by body part.
+        /// </summary>
+        public List<GameObject>[] RenderGoList { get; set; }
+
+        public void AttachDefaultEffectForStage()
+        {
+            if (m_StageEffect == null && s_StageEffect != null)
+            {
+                m_StageEffect = Object.Instantiate(s_StageEffect);
+                m_StageEffect.transform.SetParent(RoleBody.transform, false);
+            }
+        }
+
+        public void DettachDefaultEffectForStage()
+        {
+            Object.Destroy(m_StageEffect);
+            m_StageEffect = null;
         }
     }
 

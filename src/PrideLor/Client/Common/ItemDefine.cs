@@ -46,4 +46,12 @@ namespace PrideLor.Client.Common
         TATTOO = 13,
         Max = 14,
     }
+
+    /// <summary>
+    /// The clothing slots; a worn item lies at its slot's index in its wardrobe column.
+    /// </summary>
+    public enum ItemCloth_Type : byte
+    {
+        ItemCloth_Type_Skin,
+    }
 }

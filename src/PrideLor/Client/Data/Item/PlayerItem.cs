@@ -44,5 +44,13 @@ namespace PrideLor.Client.Data.Item
         {
             return m_ItemList.Exists(item => item.m_nColumn == Item_Column.ItemPlayerColumn_ClothTransform);
         }
+
+        /// <summary>
+        /// The item the system gives for that slot.
+        /// </summary>
+        public CEquipItem GetDefaultEquip(ItemCloth_Type clothType)
+        {
+            return GetItemByPos(Item_Column.ItemPlayerColumn_DefaultCloth, (ushort)clothType);
+        }
     }
 }

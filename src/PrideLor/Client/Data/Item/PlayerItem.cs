@@ -57,5 +57,13 @@ namespace PrideLor.Client.Data.Item
             }
             return count;
         }
+
+        /// <summary>
+        /// The item the system gives for that slot.
+        /// </summary>
+        public CEquipItem GetDefaultEquip(ItemCloth_Type clothType)
+        {
+            return GetItemByPos(Item_Column.ItemPlayerColumn_DefaultCloth, (ushort)clothType);
+        }
     }
 }

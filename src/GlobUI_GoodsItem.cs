@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data.MiShu;
 using PrideLor.Client.Data.StaticData;
 
 /// <summary>
@@ -59,6 +60,11 @@ public class GlobUI_GoodsItem : MonoBehaviour
             m_IconSprite.spriteName = "icon_" + coinType;
         }
         ShowCount(value);
+    }
+
+    public void InitClobItem(CQuestNumerical numerical)
+    {
+        InitGlobItem(numerical.m_ItemType, numerical.Value);
     }
 
     public void InitMoney(int money)

@@ -79,5 +79,6 @@ namespace PrideLor.Client.Network
         MSG_C2S_RechargeRewardEnable,
         MSG_C2S_ChangeInvestNew,
         MSG_C2S_CloseNewFuntionPoint,
+        MSG_C2S_FinishGuideStep,
     }
 }

@@ -45,5 +45,10 @@ namespace PrideLor.Client.Logic.Guide
         /// Whether the current step is finished.
         /// </summary>
         public static bool m_GuideStepComplete;
+
+        /// <summary>
+        /// The sub-step of the current step the player is at.
+        /// </summary>
+        public static byte m_GuideSubStep;
     }
 }

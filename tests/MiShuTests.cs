@@ -192,7 +192,7 @@ public class MiShuTests : EngineTest
     {
         Func("Mall", JumpType.Target_Mall);
         Func("Wedding", JumpType.Target_Wedding);
-        Quest(1, 1, JumpType.HouSe_Type);
+        Quest(1, 1, JumpType.Target_Lobby);
         Quest(2, 1, side: true);
         Open();
         Assert.Equal(new[] { "Mall Mall!", "Wedding Wedding!" }, Cards<PushFuncItem>(PushGrid).Select(c => Text(c, "m_TitleLbl") + " " + Text(c, "m_Describe")));

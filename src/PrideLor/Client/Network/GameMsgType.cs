@@ -85,5 +85,6 @@ namespace PrideLor.Client.Network
         MSG_C2S_StarShow_RefreshIdolInfo,
         MSG_C2S_GetInvestCount,
         MSG_C2S_GetInvestorReceiveState,
+        MSG_C2S_FinishGuideStep,
     }
 }

@@ -49,6 +49,11 @@ namespace PrideLor.Client.Logic.Guide
         public static bool m_GuideStepComplete;
 
         /// <summary>
+        /// The sub-step of the current step the player is at.
+        /// </summary>
+        public static byte m_GuideSubStep;
+
+        /// <summary>
         /// Null while no unlock show is pending.
         /// </summary>
         public static UnlockShowInfo UnlockInfo;

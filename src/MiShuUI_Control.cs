@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using System.Collections.Generic;
-using PrideLor.Client.Common.PlayMaker;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MiShu;
@@ -9,9 +8,7 @@ using PrideLor.Client.Logic.MiShu;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.MiShu;
-using PrideLor.Client.Data.UnitPiece;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Network.Activity;

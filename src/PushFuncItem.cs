@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MiShu;
 using PrideLor.Client.Logic.MiShu;
-using PrideLor.Client.Controller.MiShu;
 using PrideLor.Client.Data.MiShu;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;

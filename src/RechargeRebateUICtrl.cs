@@ -5,9 +5,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.GameResource;
 using PrideLor.Client.Logic.Charge;
-using PrideLor.Client.Logic.Ress;
 
 /// <summary>
 /// Window that lists the recharge rebate tiers. The tier list is passed as ExtraData when the

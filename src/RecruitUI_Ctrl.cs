@@ -2,7 +2,6 @@ using System.Collections;
 using System.IO;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.IO;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Capture;

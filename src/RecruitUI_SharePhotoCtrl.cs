@@ -3,7 +3,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Activity;
-using PrideLor.Client.Logic.Playerdata;
 using PrideLor.Client.Logic.Third;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.MsgSys.Pack;
-using PrideLor.Client.Framework.Pool;
 using UnityEngine;
 
 [Serializable]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PrideLor.Client.Framework.Pool;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Data.Tips;
 using UnityEngine;

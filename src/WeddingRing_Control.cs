@@ -1,7 +1,6 @@
 using System;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.ActionEffect;
-using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;

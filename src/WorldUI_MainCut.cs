@@ -10,7 +10,6 @@ using PrideLor.Client.Logic.Signin;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
-using PrideLor.Client.Network.VIP;
 
 /// <summary>
 /// Drives the main-city shortcut icons: visibility from activity state and unlocks, red dots from

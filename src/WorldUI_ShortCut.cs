@@ -19,7 +19,6 @@ using PrideLor.Client.Network.LoveFund;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Network.MagicArray;
 using PrideLor.Client.Network.Charge;
-using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Setting;

@@ -301,6 +301,7 @@ public class MiShuTests : EngineTest
         Assert.Equal(9, Sent<GameMsg_C2S_GetMedalInfo>().Single().m_ListIDs.Single());
         MedalData.m_MedalDic[9] = new MedalInfo { m_nMedalID = 9, m_strName = "Star" };
         Receive(GameMsgType.MSG_S2C_GET_MEDALINFO);
+        Assert.False(MsgWaitMgr.IsWaiting);
         Click(card, "OnClickNext");
         Assert.Equal("Star", Text(F<MedalUI_MedalEquipItem>(Items<DailyRewardItem>(rewards).Single(), "m_MedalItem"), "m_NameLabel"));
         Click(card, "OnClickGetReward");

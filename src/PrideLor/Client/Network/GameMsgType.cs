@@ -15,7 +15,10 @@ namespace PrideLor.Client.Network
         MSG_S2C_GetQuestRewardResult,
         MSG_S2C_GetQuestStateRes,
         MSG_S2C_GET_MEDALINFO,
-        MSG_S2C_GetMedalInfoRes,
+        /// <summary>
+        /// The medal info reply goes by both names.
+        /// </summary>
+        MSG_S2C_GetMedalInfoRes = MSG_S2C_GET_MEDALINFO,
         MSG_S2C_GetActivenessDataRes,
         MSG_S2C_GetActivenessRewardRes,
         MSG_S2C_GetCatTreasureInfoSuc,

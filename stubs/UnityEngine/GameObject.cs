@@ -34,8 +34,6 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public string tag { get; set; }
-
         public bool activeSelf
         {
             get { return m_ActiveSelf; }
@@ -270,7 +268,6 @@ namespace UnityEngine
             GameObject clone = new GameObject(source.name);
             clone.m_ActiveSelf = source.m_ActiveSelf;
             clone.layer = source.layer;
-            clone.tag = source.tag;
             map[source] = clone;
             map[source.transform] = clone.transform;
             clone.transform.CopyLocal(source.transform);
@@ -412,22 +409,10 @@ namespace UnityEngine
             set { m_LocalScale = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_LocalRotation.eulerAngles; }
-            set { m_LocalRotation = Quaternion.Euler(value); }
-        }
-
         public Quaternion rotation
         {
             get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
             set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale

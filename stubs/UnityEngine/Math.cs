@@ -4,19 +4,6 @@ using System;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Vector2
-    {
-        public float x;
-        public float y;
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
-    }
-
-    [Serializable]
     public struct Vector3
     {
         public float x;
@@ -59,16 +46,6 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
-
-        public static float Dot(Vector3 a, Vector3 b)
-        {
-            return a.x * b.x + a.y * b.y + a.z * b.z;
-        }
-
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -135,14 +112,9 @@ namespace UnityEngine
         }
 
         /// <summary>Rotation about z, then x, then y, in degrees, as the engine applies Euler angles.</summary>
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return AngleAxis(euler.y, Vector3.up) * AngleAxis(euler.x, new Vector3(1f, 0f, 0f)) * AngleAxis(euler.z, Vector3.forward);
-        }
-
         public static Quaternion Euler(float x, float y, float z)
         {
-            return Euler(new Vector3(x, y, z));
+            return AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, Vector3.forward);
         }
 
         /// <summary>The rotation whose forward axis points along forward, the world up kept up.</summary>
@@ -154,25 +126,6 @@ namespace UnityEngine
             return Euler(pitch, yaw, 0f);
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Vector3 f = this * Vector3.forward;
-                Vector3 u = this * Vector3.up;
-                float yaw = (float)(Math.Atan2(f.x, f.z) * 180.0 / Math.PI);
-                float pitch = (float)(-Math.Asin(Math.Max(-1f, Math.Min(1f, f.y))) * 180.0 / Math.PI);
-                Vector3 upNoRoll = Euler(pitch, yaw, 0f) * Vector3.up;
-                float roll = (float)(Math.Atan2(Vector3.Dot(Vector3.Cross(upNoRoll, u), f), Vector3.Dot(upNoRoll, u)) * 180.0 / Math.PI);
-                return new Vector3(Wrap(pitch), Wrap(yaw), Wrap(roll));
-            }
-        }
-
-        private static float Wrap(float angle)
-        {
-            angle %= 360f;
-            return angle < 0f ? angle + 360f : angle;
-        }
     }
 
     [Serializable]

@@ -19,7 +19,6 @@ namespace UnityEngine
         public static void RunFrame()
         {
             Time.frameCount++;
-            Time.time += Time.deltaTime;
             foreach (MonoBehaviour mb in s_Scripts.ToArray())
             {
                 if (!mb.m_Destroyed && !mb.m_Started && mb.isActiveAndEnabled)
@@ -119,13 +118,6 @@ namespace UnityEngine
     public static class Time
     {
         public static int frameCount { get; internal set; }
-
-        public static float time { get; internal set; }
-
-        public static float deltaTime
-        {
-            get { return 1f / 60f; }
-        }
     }
 
     /// <summary>The engine's log. It keeps every entry, so a run can read what was reported.</summary>

@@ -110,17 +110,6 @@ namespace UnityEngine
             }
         }
 
-        public AnimationClip GetClip(string clipName)
-        {
-            AnimationState state = this[clipName];
-            return state != null ? state.clip : null;
-        }
-
-        public bool IsPlaying(string stateName)
-        {
-            return m_Playing == stateName;
-        }
-
         public bool Play(string stateName)
         {
             if (!m_States.ContainsKey(stateName))
@@ -197,11 +186,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 
-        public bool isEmpty
-        {
-            get { return m_Colors.Count == 0; }
-        }
-
         public void Clear()
         {
             m_Colors.Clear();
@@ -241,12 +225,6 @@ namespace UnityEngine
             set { m_Material = value; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return m_Material; }
-            set { m_Material = value; }
-        }
-
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
             properties.CopyTo(m_Block);
@@ -275,11 +253,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
             m_Pixels = new Color[width * height];
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return m_Pixels[y * width + x];
         }
 
         /// <summary>Copies a block of the active render texture into this texture.</summary>
@@ -415,17 +388,6 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play()
-        {
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
     }
 
     /// <summary>

@@ -114,6 +114,7 @@ public class WorldUI_MainCut : NetMonoBehaviour
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendFresherQuest, OnRefreshFresherQuestEffect);
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UnRewardFresherQuest, OnRefreshFresherQuestEffect);
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetVIPExpRewardSuc, OnRefreshVipEffect);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ReceiveNewMail, OnRefreshMailEffect);
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCheckInInfoResult, OnRefreshSigninEffect);
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CheckInSuc, OnRefreshSigninEffect);
 	}

@@ -180,6 +180,9 @@ public class MainCityTests : EngineTest
 		Receive(GameMsgType.MSG_S2C_GetVIPExpRewardSuc);
 		Assert.Single(Errors());
 
+		MailData.NewMailCount = 0;
+		Receive(GameMsgType.MSG_S2C_ReceiveNewMail);
+		Assert.False(On("Mail"));
 		Click(bar, "OnClickMailBtn");
 		OverCity(UIFlag.ui_mail);
 	}

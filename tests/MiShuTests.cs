@@ -362,6 +362,19 @@ public class MiShuTests : EngineTest
         GoToTargetControl go = C<GoToTargetControl>(null);
         go.GotoTarget(JumpType.Target_SettingTutorial);
         Assert.Equal(SettingType.Guide, Shown<object>(UIFlag.ui_allgamesetting));
+        UIFlag[] screens = { UIFlag.ui_activity, UIFlag.ui_amusementhall, UIFlag.ui_dancegrouphall, UIFlag.ui_lobby, UIFlag.ui_mall, UIFlag.ui_ranking,
+            UIFlag.ui_allgamesetting, UIFlag.ui_signin, UIFlag.ui_vip, UIFlag.ui_weddinghall, UIFlag.ui_welfare, UIFlag.ui_world,
+            UIFlag.ui_starshow_mall, UIFlag.ui_specialmall, UIFlag.ui_lanternshop, UIFlag.ui_dancegroupshop };
+        JumpType[] screenTargets = { JumpType.Target_Activity, JumpType.Target_Amusement, JumpType.Target_DanceGroup, JumpType.Target_Lobby,
+            JumpType.Target_Mall, JumpType.Target_Ranking, JumpType.Target_Setting, JumpType.Target_SignIn, JumpType.Target_VIP, JumpType.Target_Wedding,
+            JumpType.Target_Welfare, JumpType.Target_World, JumpType.Target_StarShowMall, JumpType.Target_SpecialMall, JumpType.Target_LanternMall, JumpType.Target_DancGroupMall };
+        for (int i = 0; i < screens.Length; i++)
+        {
+            UIMgr.HideUI(screens[i]);
+            go.GotoTarget(screenTargets[i]);
+            WndData data = UIMgr.GetWndData(screens[i]);
+            Assert.True(data.ParentFlag == UIFlag.ui_mishu && data.ReturnFlag == UIFlag.ui_mishu && data.ExData == null, screenTargets[i].ToString());
+        }
         JumpType[] targets = { JumpType.Target_SevenReward, JumpType.Target_SevenGoal, JumpType.Target_Puzzle, JumpType.Target_MagicArray, JumpType.Target_SevenReward };
         foreach (JumpType target in targets)
         {

@@ -43,6 +43,7 @@ namespace PrideLor.Client.Network
         MSG_S2C_SendFresherQuest,
         MSG_S2C_UnRewardFresherQuest,
         MSG_S2C_GetVIPExpRewardSuc,
+        MSG_S2C_ReceiveNewMail,
         MSG_S2C_GetCheckInInfoResult,
         MSG_S2C_CheckInSuc,
         MSG_S2C_FinishedFirstPayment,

@@ -2,7 +2,8 @@ using UnityEngine;
 using PrideLor.Client.Data.ActionEffect;
 
 /// <summary>
-/// The preview model of the wedding ring window: it plays a ring's action effect and command.
+/// The preview model of the wedding ring window: it plays a ring's action effect and command. The
+/// renderer is not rebuilt: it keeps the effect and command it shows.
 /// </summary>
 public class WeddingRing_ShowPlayer : MonoBehaviour
 {

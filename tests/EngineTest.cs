@@ -79,6 +79,17 @@ public abstract class EngineTest
         return UIMgr.GetWndData(flag).ExData as T;
     }
 
+    /// <summary>A serialized field of a component, read by name.</summary>
+    protected static T F<T>(object target, string field)
+    {
+        return (T)Serialized.Get(target, field);
+    }
+
+    protected static string Text(object target, string labelField)
+    {
+        return F<UILabel>(target, labelField).text;
+    }
+
     protected static List<string> Errors()
     {
         return Debug.Logs.Where(l => l.StartsWith("Error")).ToList();

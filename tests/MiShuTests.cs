@@ -141,16 +141,6 @@ public class MiShuTests : EngineTest
         PushFuncData.CurFuncList.Add(info);
     }
 
-    private static T F<T>(object target, string field)
-    {
-        return (T)Serialized.Get(target, field);
-    }
-
-    private static string Text(object target, string field)
-    {
-        return F<UILabel>(target, field).text;
-    }
-
     private static bool On(object target, string field)
     {
         object o = Serialized.Get(target, field);

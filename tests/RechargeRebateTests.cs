@@ -61,34 +61,29 @@ public class RechargeRebateTests : EngineTest
         return new ChargeRuleVipInfoMsg { m_nVipLevLower = lower, m_nVipLevUpper = upper, m_nBMcoinRatio = ratio, m_nBMcoinQuota = quota };
     }
 
-    private static T Get<T>(object target, string field)
-    {
-        return (T)Serialized.Get(target, field);
-    }
-
     /// <summary>Opens the window anew; gives the cells of each row shown.</summary>
     private List<RechargeRebateItem[]> Open(params ChargeRuleInfo[] tiers)
     {
         UIMgr.HideUI(UIFlag.ui_rechargerebate);
         UIMgr.ShowUISync(UIFlag.ui_rechargerebate, new List<ChargeRuleInfo>(tiers));
         Frame();
-        return m_Grid.GetComponentsInChildren<RechargeRebateUI_RuleItem>().Select(r => Get<RechargeRebateItem[]>(r, "mRechargeItemList")).ToList();
+        return m_Grid.GetComponentsInChildren<RechargeRebateUI_RuleItem>().Select(r => F<RechargeRebateItem[]>(r, "mRechargeItemList")).ToList();
     }
 
     private static string Text(RechargeRebateItem cell)
     {
-        return Get<UILabel>(cell, "mRebateMBLabel").text;
+        return F<UILabel>(cell, "mRebateMBLabel").text;
     }
 
     private static float LineX(RechargeRebateItem cell)
     {
-        return Get<UISprite>(cell, "mLineSprite").transform.localPosition.x;
+        return F<UISprite>(cell, "mLineSprite").transform.localPosition.x;
     }
 
     private static bool PartsShown(RechargeRebateItem cell)
     {
-        return Get<UISprite>(cell, "mLineSprite").transform.parent.gameObject.activeSelf
-            && Get<UILabel>(cell, "mRebateMBLabel").transform.parent.gameObject.activeSelf;
+        return F<UISprite>(cell, "mLineSprite").transform.parent.gameObject.activeSelf
+            && F<UILabel>(cell, "mRebateMBLabel").transform.parent.gameObject.activeSelf;
     }
 
     [Fact]
@@ -98,11 +93,11 @@ public class RechargeRebateTests : EngineTest
 
         Assert.Equal(2, rows.Count);
         RechargeRebateUI_RuleItem[] items = m_Grid.GetComponentsInChildren<RechargeRebateUI_RuleItem>();
-        Assert.Equal("Recharge 100-500 M coins", Get<UILabel>(items[0], "m_RechargeRangeDesLabel").text);
-        Assert.Equal("Recharge 500 M coins and above", Get<UILabel>(items[1], "m_RechargeRangeDesLabel").text);
+        Assert.Equal("Recharge 100-500 M coins", F<UILabel>(items[0], "m_RechargeRangeDesLabel").text);
+        Assert.Equal("Recharge 500 M coins and above", F<UILabel>(items[1], "m_RechargeRangeDesLabel").text);
         Assert.Equal(new[] { "10", "20", "40" }, new[] { Text(rows[0][0]), Text(rows[0][1]), Text(rows[1][0]) });
         Assert.False(PartsShown(rows[1][1]));
-        Assert.False(Get<GameObject>(rows[1][1], "mGiftBtn").activeSelf);
+        Assert.False(F<GameObject>(rows[1][1], "mGiftBtn").activeSelf);
         Assert.Single(Errors());
     }
 
@@ -110,8 +105,8 @@ public class RechargeRebateTests : EngineTest
     public void Item_ShowsVipDigitsAndShiftsOncePerItem()
     {
         RechargeRebateItem[] cells = Open(Tier(1, 2, Vip(5, 12), Vip(10, 12)))[0];
-        UISprite[] left = Get<UISprite[]>(cells[0], "mVIPNumLeftSprite");
-        UISprite[] right = Get<UISprite[]>(cells[0], "mVIPNumRightSprite");
+        UISprite[] left = F<UISprite[]>(cells[0], "mVIPNumLeftSprite");
+        UISprite[] right = F<UISprite[]>(cells[0], "mVIPNumRightSprite");
         Assert.Equal("czfl_5", left[0].spriteName);
         Assert.False(left[1].gameObject.activeSelf);
         Assert.Equal(new[] { "czfl_1", "czfl_2" }, new[] { right[0].spriteName, right[1].spriteName });
@@ -135,9 +130,9 @@ public class RechargeRebateTests : EngineTest
         List<RechargeRebateItem[]> rows = Open(Tier(1, 2, gift, Vip(3, 4, 0, 50)), Tier(3, 4, Vip(5, 6)));
 
         Assert.Equal(new[] { "10% + 50", "50", "" }, new[] { Text(rows[0][0]), Text(rows[0][1]), Text(rows[1][0]) });
-        Assert.Equal("libai3", Get<UISprite>(rows[0][0], "mGiftSprite").spriteName);
-        Assert.True(Get<GameObject>(rows[0][0], "mGiftBtn").activeSelf);
-        Assert.False(Get<GameObject>(rows[0][1], "mGiftBtn").activeSelf);
+        Assert.Equal("libai3", F<UISprite>(rows[0][0], "mGiftSprite").spriteName);
+        Assert.True(F<GameObject>(rows[0][0], "mGiftBtn").activeSelf);
+        Assert.False(F<GameObject>(rows[0][1], "mGiftBtn").activeSelf);
 
         Click(rows[0][0], "OnGiftClick");
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_reward));
@@ -168,8 +163,8 @@ public class RechargeRebateTests : EngineTest
 
         Click(m_Wnd, "OnHelpClick");
         Assert.True(m_Help.gameObject.activeSelf);
-        Assert.Equal("Recharge rebate rules", Get<UILabel>(m_Help, "m_TitleLabel").text);
-        Assert.Contains("daily gift", Get<UILabel>(m_Help, "m_ContentLabel").text);
+        Assert.Equal("Recharge rebate rules", F<UILabel>(m_Help, "m_TitleLabel").text);
+        Assert.Contains("daily gift", F<UILabel>(m_Help, "m_ContentLabel").text);
 
         Click(m_Wnd, "OnRechargeClickEvent");
         Assert.Contains("com.unity3d.player.UnityPlayer.currentActivity.requestRecharge()", AndroidJavaObject.Calls);

@@ -24,16 +24,6 @@ public class RecruitTests : EngineTest
     private Glob_HelpCtrl m_Help;
     private RecruitUI_SharePhotoCtrl m_Photo;
 
-    private static T F<T>(object target, string field)
-    {
-        return (T)Serialized.Get(target, field);
-    }
-
-    private static string Text(object target, string field)
-    {
-        return F<UILabel>(target, field).text;
-    }
-
     private static T Labelled<T>(T com, params string[] fields) where T : Component
     {
         foreach (string field in fields)

@@ -115,7 +115,8 @@ public class StyleTests : EngineTest
         Assert.Single(player.RoleBody.GetComponentsInChildren<SceneMoveCtrl>());
     }
 
-    private static PlayMakerFSM[] GuideSetup()
+    /// <summary>The guide's clips and effects, then a main player and another, both in the guide style.</summary>
+    private static NewPlayer[] GuideSetup()
     {
         AnimationLoader.GuideAniExist = true;
         Clips(AnimationLoader.StartDance, "Hello_Female", "Miss_Female", "m1", "m2", "m3");
@@ -128,18 +129,19 @@ public class StyleTests : EngineTest
         stage.FsmName = "Body_JieDuanTeXiao";
         NewComponent<PlayMakerFSM>("other", effect).FsmName = "Other";
         PlayerBase.s_StageEffect = effect;
-        return new[] { stage };
-    }
-
-    [Fact]
-    public void GuideStyle_LoopsStartGreetsOthersReactsToMissAndBonusLevels()
-    {
-        GuideSetup();
         NewPlayer main = Dancer(1, false);
         NewPlayer npc = Dancer(2, false);
         CommonLogicData.MainPlayer = main;
         main.ChangeStyle<PlayerGuideStyle>();
         npc.ChangeStyle<PlayerGuideStyle>();
+        return new[] { main, npc };
+    }
+
+    [Fact]
+    public void GuideStyle_LoopsStartGreetsOthersReactsToMissAndBonusLevels()
+    {
+        NewPlayer[] dancers = GuideSetup();
+        NewPlayer main = dancers[0], npc = dancers[1];
 
         Assert.Equal("Start", Ani(main).playingState);
         Assert.Empty(Ani(main).queuedStates);
@@ -163,12 +165,8 @@ public class StyleTests : EngineTest
     [Fact]
     public void GuideStyle_QueuesTheDanceBindsItsEndAndDropsEveryClipWhenRemoved()
     {
-        GuideSetup();
-        NewPlayer main = Dancer(1, false);
-        NewPlayer npc = Dancer(2, false);
-        CommonLogicData.MainPlayer = main;
-        main.ChangeStyle<PlayerGuideStyle>();
-        npc.ChangeStyle<PlayerGuideStyle>();
+        NewPlayer[] dancers = GuideSetup();
+        NewPlayer main = dancers[0], npc = dancers[1];
         DanceProbe logic = NewComponent<DanceProbe>("dance");
         AnimationClip endClip = AnimationLoader.GetAnimationClip("m2");
 

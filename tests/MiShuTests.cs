@@ -38,8 +38,8 @@ public class MiShuTests : EngineTest
         QuestData.DailyQuestList = new List<ushort>();
         QuestData.SideQuestList = new List<ushort>();
         PushFuncData.CurFuncList = new List<PushFunctionInfo>();
-        ActivenessData.m_WeekRewardList.Add(new ActivenessRewardInfo { Index = 0, MinActiveness = 200 });
-        ActivenessData.m_WeekRewardList.Add(new ActivenessRewardInfo { Index = 1, MinActiveness = 500 });
+        ActivenessData.m_WeekRewardList = new List<ActivenessRewardInfo> { new ActivenessRewardInfo { Index = 0, MinActiveness = 200 },
+            new ActivenessRewardInfo { Index = 1, MinActiveness = 500 } };
         m_Wnd = BuildMiShuWindow();
     }
 
@@ -329,6 +329,21 @@ public class MiShuTests : EngineTest
     }
 
     [Fact]
+    public void TabDots_FollowQuestMessagesWhileOpen()
+    {
+        Quest(1, 4);
+        Quest(2, 1, side: true);
+        Open();
+        Assert.True(On(m_Wnd, "m_DailyPointSprite") && !On(m_Wnd, "m_SidePointSprite"));
+        QuestData.m_QuestDic[2].m_nState = 4;
+        Receive(GameMsgType.MSG_S2C_QuestStateChanged);
+        Assert.True(On(m_Wnd, "m_SidePointSprite"));
+        QuestData.m_QuestDic[1].m_nState = 5;
+        Receive(GameMsgType.MSG_S2C_GetQuestStateRes);
+        Assert.False(On(m_Wnd, "m_DailyPointSprite"));
+    }
+
+    [Fact]
     public void Guide_TabsAndCloseFinishTheirSteps()
     {
         NewGuideData.m_NewGuideStep = NewGuideStep.Mishu;
@@ -428,6 +443,15 @@ public class MiShuTests : EngineTest
             Assert.Equal(score != 30, marker.activeSelf);
         }
         Assert.True(Text(act, "m_DailyActiveness") == "150" && Tiers(act).All(t => On(t, "m_CanGetMark")));
+    }
+
+    [Fact]
+    public void Activeness_OpensBeforeTheWeeksTiersArrive()
+    {
+        ActivenessData.m_WeekRewardList = null;
+        ActivenessUI_Controller act = OpenActiveness(25);
+        Assert.Equal(4, Tiers(act).Count);
+        Assert.Null(F<ActivenessReward[]>(act, "m_WeekRewardItems")[0].RewardInfo);
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Network;
 
 namespace PrideLor.Client.Data.MiShu
 {
@@ -119,6 +120,8 @@ namespace PrideLor.Client.Data.MiShu
         private static bool m_HasNewDailyPush;
         private static bool m_HasNewSidePush;
         private static readonly List<Action> m_OnChangeReward = new List<Action>();
+        private static readonly GameMsgType[] m_RewardMsgTypes = { GameMsgType.MSG_S2C_QuestStateChanged,
+            GameMsgType.MSG_S2C_GetQuestStateRes, GameMsgType.MSG_S2C_PushNewQuest, GameMsgType.MSG_S2C_GetQuestRewardResult };
 
         /// <summary>
         /// Setting a flag calls the mark callbacks.
@@ -146,10 +149,15 @@ namespace PrideLor.Client.Data.MiShu
         }
 
         /// <summary>
-        /// A callback already registered is not added again.
+        /// A callback already registered is not added again. While any is registered, the server's
+        /// messages that change reward states call them too.
         /// </summary>
         public static void RegisterOnChangeReward(Action callback)
         {
+            if (m_OnChangeReward.Count == 0)
+            {
+                Array.ForEach(m_RewardMsgTypes, t => NetObserver.AddNetMsgProcessor(t, OnRewardMsg));
+            }
             if (!m_OnChangeReward.Contains(callback))
             {
                 m_OnChangeReward.Add(callback);
@@ -158,7 +166,10 @@ namespace PrideLor.Client.Data.MiShu
 
         public static void UnRegisterOnChangeReward(Action callback)
         {
-            m_OnChangeReward.Remove(callback);
+            if (m_OnChangeReward.Remove(callback) && m_OnChangeReward.Count == 0)
+            {
+                Array.ForEach(m_RewardMsgTypes, t => NetObserver.RemoveNetMsgProcessor(t, OnRewardMsg));
+            }
         }
 
         public static QuestItem GetQuestByID(ushort questID)
@@ -204,6 +215,11 @@ namespace PrideLor.Client.Data.MiShu
         public static void GetQuests(ref List<ushort> list)
         {
             list.AddRange(m_QuestDic.Keys);
+        }
+
+        private static void OnRewardMsg(GameMsgBase msg)
+        {
+            ChangeReward();
         }
 
         private static void ChangeReward()

@@ -24,7 +24,10 @@ namespace PrideLor.Client.Logic.Activeness
         public static int DayActiveness;
         public static int WeekActiveness;
         public static readonly List<ActivenessRewardInfo> m_DailyRewardList = new List<ActivenessRewardInfo>();
-        public static readonly List<ActivenessRewardInfo> m_WeekRewardList = new List<ActivenessRewardInfo>();
+        /// <summary>
+        /// Null until the server has sent them.
+        /// </summary>
+        public static List<ActivenessRewardInfo> m_WeekRewardList;
 
         /// <summary>
         /// The daily tiers by threshold, lowest first.

@@ -8,6 +8,7 @@ using UnityEngine;
 public class CAniEventNoticer : MonoBehaviour
 {
     private GameObject m_Target;
+    private string m_FunctionName;
 
     public bool Bind(Animation ani, GameObject target)
     {
@@ -16,12 +17,14 @@ public class CAniEventNoticer : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds the event to the clip; when it fires, its function is sent to the bound object.
+    /// Adds the event to the clip, once: the loader's clip is shared by every player, so its events
+    /// fire on each, and this noticer passes on only its own function to the bound object.
     /// </summary>
     public void AddAniEvent(string clipName, AnimationEvent e)
     {
+        m_FunctionName = e.functionName;
         AnimationClip clip = AnimationLoader.GetAnimationClip(clipName);
-        if (clip != null)
+        if (clip != null && !System.Array.Exists(clip.events, n => n.stringParameter == e.functionName))
         {
             AnimationEvent notice = new AnimationEvent();
             notice.time = e.time;
@@ -33,7 +36,7 @@ public class CAniEventNoticer : MonoBehaviour
 
     void OnAniEvent(AnimationEvent e)
     {
-        if (m_Target != null)
+        if (m_Target != null && e.stringParameter == m_FunctionName)
         {
             m_Target.SendMessage(e.stringParameter, SendMessageOptions.DontRequireReceiver);
         }

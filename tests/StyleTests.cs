@@ -173,11 +173,17 @@ public class StyleTests : EngineTest
         npc.RoleBody.SendMessage("OnShowDance", logic.gameObject);
         Assert.Equal(new[] { "Hello", "d1", "d2" }, Ani(npc).queuedStates);
         Assert.Equal(1f, Ani(npc)["d1"].speed, 4);
-        AnimationEvent end = Assert.Single(endClip.events);
-        Assert.Equal(1.9f, end.time, 4);
-        npc.RoleBody.SendMessage(end.functionName, end);
+        Assert.Equal(1.9f, Assert.Single(endClip.events).time, 4);
         main.RoleBody.SendMessage("OnShowDance", logic.gameObject);
-        main.RoleBody.SendMessage(endClip.events[1].functionName, endClip.events[1]);
+        npc.RoleBody.SendMessage("OnShowDance", logic.gameObject);
+        foreach (NewPlayer dancer in new[] { npc, main })
+        {
+            // The end of the shared clip fires all its events on the dancer playing it.
+            foreach (AnimationEvent end in endClip.events)
+            {
+                dancer.RoleBody.SendMessage(end.functionName, end);
+            }
+        }
         Assert.Equal(new[] { "Npc", "Player" }, logic.Calls);
 
         npc.RoleBody.SendMessage("OnBonusEffect", ContinuousBeatBonus.Lv1);

@@ -30,6 +30,33 @@ public class StarShowSignUICtrl : UIWnd
 
     public bool IsShowingOnline { get; private set; }
 
+    /// <summary>
+    /// Starts the view the window is opened for (its extra data, an EStarShowSignUpViewType) and
+    /// hides the other.
+    /// </summary>
+    public override void OnShowWnd(WndData wndData)
+    {
+        base.OnShowWnd(wndData);
+        foreach (AStarShowBaseUI view in new AStarShowBaseUI[] { m_FunsView, m_IdolView })
+        {
+            if (Equals(view.ViewType, wndData.ExData))
+            {
+                view.InitUIView(this).FillData(null);
+            }
+            else
+            {
+                view.HideUIView();
+            }
+        }
+    }
+
+    public override void OnHideWnd()
+    {
+        m_FunsView.HideUIView();
+        m_IdolView.HideUIView();
+        base.OnHideWnd();
+    }
+
     void Start()
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StarShow_RefreshFanInfoRes, OnRefreshFanInfoRes);

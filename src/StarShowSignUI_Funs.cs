@@ -55,6 +55,11 @@ public class StarShowSignUI_Funs : AStarShowBaseUI
 	/// </summary>
     List<StarShowFunOnlineInfo> mFunsInfoList;
 
+    public override EStarShowSignUpViewType ViewType
+    {
+        get { return EStarShowSignUpViewType.FunsView; }
+    }
+
     public override bool IsShowRefreShBtn
     {
         set

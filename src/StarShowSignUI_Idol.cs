@@ -34,6 +34,11 @@ public class StarShowSignUI_Idol : AStarShowBaseUI
 		get { return mStarShowSignUpGuideMgr; }
 	}
 
+    public override EStarShowSignUpViewType ViewType
+    {
+        get { return EStarShowSignUpViewType.IdolView; }
+    }
+
     public override bool IsShowRefreShBtn
     {
         set

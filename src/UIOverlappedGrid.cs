@@ -21,8 +21,8 @@ public abstract class UIOverlappedCell : MonoBehaviour
 }
 
 /// <summary>
-/// A row of cells made from a prefab, a page each. Each cell shown is selected to fill its page, and
-/// reports through SyncCell how many pages, so how many cells, there are.
+/// A pager over cells made from a prefab: the page moved to is shown in a cell of the row and
+/// selected, which fills it; the cell reports through SyncCell how many pages there are.
 /// </summary>
 public class UIOverlappedGrid : MonoBehaviour
 {
@@ -33,48 +33,57 @@ public class UIOverlappedGrid : MonoBehaviour
 
     private readonly List<UIOverlappedCell> m_CellList = new List<UIOverlappedCell>();
     private int m_nCellCount;
+    private int m_nPageCount;
+    private int m_nCurPage;
 
     /// <summary>
-    /// Hides the cells, then shows them again from the first: as many as given, until a cell reports
-    /// the page count.
+    /// Hides the cells, then opens the list on its first page, shown in turn by as many cells as
+    /// given.
     /// </summary>
     public void ReinitList(int nCellCount)
+    {
+        HideCells();
+        m_nCellCount = nCellCount;
+        m_nPageCount = 1;
+        MoveToPage(0);
+    }
+
+    /// <summary>
+    /// Shows that page in place of the one shown and selects it; a page past either end is not
+    /// moved to. The panel's drag calls it.
+    /// </summary>
+    public void MoveToPage(int nPage)
+    {
+        if (nPage < 0 || nPage >= m_nPageCount)
+        {
+            return;
+        }
+        HideCells();
+        int i = nPage % m_nCellCount;
+        while (i >= m_CellList.Count)
+        {
+            GameObject go = (GameObject)Object.Instantiate(m_CellPrefab);
+            go.transform.SetParent(transform, false);
+            m_CellList.Add(go.GetComponent<UIOverlappedCell>());
+            m_CellList[m_CellList.Count - 1].OnCellCreate(this, m_CellList.Count - 1);
+        }
+        m_CellList[i].transform.localPosition = new Vector3(m_CellWidth * nPage, 0f, 0f);
+        m_CellList[i].gameObject.SetActive(true);
+        m_CellList[i].OnCellShow(nPage);
+        m_CellList[i].OnCellSelect(nPage);
+        m_nCurPage = nPage;
+    }
+
+    /// <summary>
+    /// Redraws the page shown.
+    /// </summary>
+    public void RefreshData()
     {
         foreach (UIOverlappedCell cell in m_CellList)
         {
             if (cell.gameObject.activeSelf)
             {
-                cell.OnCellHide();
-                cell.gameObject.SetActive(false);
-            }
-        }
-        m_nCellCount = nCellCount;
-        for (int i = 0; i < m_nCellCount; i++)
-        {
-            if (i == m_CellList.Count)
-            {
-                GameObject go = (GameObject)Object.Instantiate(m_CellPrefab);
-                go.transform.SetParent(transform, false);
-                go.transform.localPosition = new Vector3(m_CellWidth * i, 0f, 0f);
-                m_CellList.Add(go.GetComponent<UIOverlappedCell>());
-                m_CellList[i].OnCellCreate(this, i);
-            }
-            m_CellList[i].gameObject.SetActive(true);
-            m_CellList[i].OnCellShow(i);
-            m_CellList[i].OnCellSelect(i);
-        }
-    }
-
-    /// <summary>
-    /// Redraws the pages shown.
-    /// </summary>
-    public void RefreshData()
-    {
-        for (int i = 0; i < m_CellList.Count; i++)
-        {
-            if (m_CellList[i].gameObject.activeSelf)
-            {
-                m_CellList[i].OnCellRefresh(i);
+                cell.OnCellRefresh(m_nCurPage);
             }
         }
     }
@@ -84,6 +93,18 @@ public class UIOverlappedGrid : MonoBehaviour
     /// </summary>
     public void SyncCell(int nCellIndex, int nCellCount)
     {
-        m_nCellCount = nCellCount;
+        m_nPageCount = nCellCount;
+    }
+
+    private void HideCells()
+    {
+        foreach (UIOverlappedCell cell in m_CellList)
+        {
+            if (cell.gameObject.activeSelf)
+            {
+                cell.OnCellHide();
+                cell.gameObject.SetActive(false);
+            }
+        }
     }
 }

@@ -18,8 +18,8 @@ public class StarShowTests : EngineTest
     private StarShowSignUI_Funs m_Funs;
     private StarShowSignUI_Idol m_Idol;
 
-    /// <summary>The sign-up window as its prefab holds it, with both views, shown.</summary>
-    private void Build()
+    /// <summary>The sign-up window as its prefab holds it, with both views, opened for one.</summary>
+    private void Build(EStarShowSignUpViewType viewType)
     {
         GameObject root = NewObject("signup", null, false);
         m_Wnd = root.AddComponent<StarShowSignUICtrl>();
@@ -32,7 +32,7 @@ public class StarShowTests : EngineTest
         m_Wnd.Set("m_FunsView", m_Funs).Set("m_IdolView", m_Idol);
         root.SetActive(true);
         Frame();
-        UIMgr.ShowUISync(UIFlag.ui_starshow_signup);
+        UIMgr.ShowUISync(UIFlag.ui_starshow_signup, viewType);
     }
 
     private static T View<T>(GameObject root, string listField, GameObject cell) where T : AStarShowBaseUI
@@ -97,41 +97,52 @@ public class StarShowTests : EngineTest
         return view.GetComponentsInChildren<UILabel>().Where(l => l.name == "name").Select(l => l.text).ToList();
     }
 
-    [Fact]
-    public void FanView_FillsCellsOfFourAndSelectsTheFirstFanOfEachCell()
+    private StarShowSignUI_FunsItem[] FanPage(int page)
     {
-        Build();
+        F<StarShowSignUI_IdolList>(m_Funs, "mStarShowFunUIList").MoveToPage(page);
+        return m_Funs.GetComponentsInChildren<StarShowSignUI_FunsItem>();
+    }
+
+    [Fact]
+    public void FanView_OpensOnItsFirstPageOfFourAndMovesPageByPage()
+    {
         SetFans(10)[0].IsSuper = true;
+        Build(EStarShowSignUpViewType.FunsView);
 
-        m_Funs.InitUIView(m_Wnd).FillData(null);
-
-        Assert.Equal(new[] { 4, 4, 2 }, m_Funs.GetComponentsInChildren<UIOverlappedCell>().Select(c => c.GetComponentsInChildren<StarShowSignUI_FunsItem>().Length));
+        Assert.False(m_Idol.gameObject.activeSelf);
         StarShowSignUI_FunsItem[] items = m_Funs.GetComponentsInChildren<StarShowSignUI_FunsItem>();
-        Assert.Equal(Enumerable.Range(1, 10).Select(i => "fan" + i), Names(m_Funs));
+        Assert.Equal(Enumerable.Range(1, 4).Select(i => "fan" + i), Names(m_Funs));
         Assert.Equal(new[] { "mxxc_1", "mxxc_2", "mxxc_3" }, items.Take(3).Select(i => Child<UISprite>(i, "rankSprite").spriteName));
-        Assert.Equal(Enumerable.Range(4, 7).Select(i => i.ToString()), items.Skip(3).Select(i => Child<UILabel>(i, "rank").text));
-        Assert.Equal(new[] { 0, 4, 8 }, Enumerable.Range(0, 10).Where(i => items[i].GetComponent<UICheckboxExtern>().isChecked));
-        Assert.Equal("fan9", m_Wnd.ShowingPlayer.m_strRoleName);
+        Assert.Equal("4", Child<UILabel>(items[3], "rank").text);
+        Assert.Equal(new[] { true, false, false, false }, items.Select(i => i.GetComponent<UICheckboxExtern>().isChecked));
+        Assert.Equal("fan1", m_Wnd.ShowingPlayer.m_strRoleName);
         Assert.Equal("Fans: 9/50", Child<UILabel>(m_Funs, "limit").text);
         Assert.Equal("Gold fans: 1", Child<UILabel>(m_Funs, "gold").text);
 
+        Assert.Equal("5 6 7 8", string.Join(" ", FanPage(1).Select(i => Child<UILabel>(i, "rank").text)));
+        Assert.Equal("fan5", m_Wnd.ShowingPlayer.m_strRoleName);
+        FanPage(3);
+        Assert.Equal("fan5", m_Wnd.ShowingPlayer.m_strRoleName);
+        items = FanPage(2);
+        Assert.Equal(new[] { "fan9", "fan10" }, Names(m_Funs));
+        Assert.True(items[0].GetComponent<UICheckboxExtern>().isChecked && m_Wnd.ShowingPlayer.m_strRoleName == "fan9");
+
         Click(items[1], "OnClickItemSelf", true);
-        Assert.Equal(2u, m_Wnd.ShowingPlayer.m_nRoleID);
-        Assert.Same(StarShowSignInfoData.m_FunInfo.m_FunList[1].m_ClothList, m_Wnd.ShowingClothList);
+        Assert.Equal(10u, m_Wnd.ShowingPlayer.m_nRoleID);
+        Assert.Same(StarShowSignInfoData.m_FunInfo.m_FunList[9].m_ClothList, m_Wnd.ShowingClothList);
         Assert.True(m_Wnd.IsShowingOnline);
     }
 
     [Fact]
     public void FanItem_ShowsRankSpriteOrNumberOfflineStateCountsAndPhoto()
     {
-        Build();
         List<StarShowFunOnlineInfo> fans = SetFans(5);
         fans[0].IsSuper = true;
         fans[0].m_nPraise = 12345;
         fans[4].IsOnline = false;
         fans[4].m_nOfflineTime = 7300;
 
-        m_Funs.InitUIView(m_Wnd).FillData(null);
+        Build(EStarShowSignUpViewType.FunsView);
         StarShowSignUI_FunsItem[] items = m_Funs.GetComponentsInChildren<StarShowSignUI_FunsItem>();
 
         UISprite first = Child<UISprite>(items[0], "rankSprite");
@@ -144,13 +155,15 @@ public class StarShowTests : EngineTest
 
         Assert.True(Child<UILabel>(items[3], "rank").gameObject.activeSelf && !Child<UISprite>(items[3], "rankSprite").gameObject.activeSelf);
         Assert.Equal(54f, Child<UISprite>(items[3], "bg").transform.localScale.x);
-        Assert.Equal("***", Child<UILabel>(items[4], "rank").text);
-        Assert.Equal("Offline 2 h", Child<UILabel>(items[4], "offline").text);
-        Assert.Equal(2f, Child<UISprite>(items[4], "praisePos").transform.localPosition.x);
 
         Assert.Null(items[0].GetComponent<UITexture>().mainTexture);
         Frame();
         Assert.Equal(64, items[0].GetComponent<UITexture>().mainTexture.width);
+
+        StarShowSignUI_FunsItem offline = FanPage(1).Single();
+        Assert.Equal("***", Child<UILabel>(offline, "rank").text);
+        Assert.Equal("Offline 2 h", Child<UILabel>(offline, "offline").text);
+        Assert.Equal(2f, Child<UISprite>(offline, "praisePos").transform.localPosition.x);
 
         UILabel label = NewComponent<UILabel>("label");
         Rank(NewComponent<UISprite>("sprite"), label).InitData(1000, true);
@@ -160,12 +173,11 @@ public class StarShowTests : EngineTest
     [Fact]
     public void IdolView_ListsTheSortedIdolsOrTheGuideIdol()
     {
-        Build();
         StarShowSignInfoData.GetIdolCount = 20;
         StarShowSignInfoData.m_IdolList.Add(new StarShowIdolOnlineInfo { m_strRoleName = "away" });
         StarShowSignInfoData.m_IdolList.Add(new StarShowIdolOnlineInfo { m_strRoleName = "here", IsOnline = true });
 
-        m_Idol.InitUIView(m_Wnd).FillData(null);
+        Build(EStarShowSignUpViewType.IdolView);
 
         Assert.Equal(new[] { "here", "away" }, Names(m_Idol));
         Assert.Equal("Idols: 2/20", Child<UILabel>(m_Idol, "count").text);
@@ -193,37 +205,36 @@ public class StarShowTests : EngineTest
     }
 
     [Fact]
-    public void Refresh_KeepsTheButtonOffUntilTheAnswer_CloseAndHideEndTheViews()
+    public void Refresh_KeepsTheButtonOffUntilTheAnswer_HideAndCloseEndTheViews()
     {
-        Build();
         SetFans(0);
-        m_Funs.InitUIView(m_Wnd).FillData(null);
-        m_Idol.InitUIView(m_Wnd).FillData(null);
-        BoxCollider fanBtn = m_Funs.GetComponentInChildren<BoxCollider>();
-        BoxCollider idolBtn = m_Idol.GetComponentInChildren<BoxCollider>();
+        Build(EStarShowSignUpViewType.FunsView);
+        BoxCollider fanBtn = Child<BoxCollider>(m_Funs, "refresh"), idolBtn = Child<BoxCollider>(m_Idol, "refresh");
 
         Click(m_Funs, "OnClickRefreshBtn");
-        Click(m_Idol, "OnClickRefreshBtn");
-        Assert.Equal(new[] { GameMsgType.MSG_C2S_StarShow_RefreshFanInfo, GameMsgType.MSG_C2S_StarShow_RefreshIdolInfo }, Sent<GameMsgBase>().Select(m => m.MsgType));
-        Assert.False(fanBtn.enabled || idolBtn.enabled);
+        Assert.Equal(GameMsgType.MSG_C2S_StarShow_RefreshFanInfo, Sent<GameMsgBase>().Single().MsgType);
+        Assert.False(fanBtn.enabled);
         Assert.Equal(Color.gray, fanBtn.GetComponent<UISprite>().color);
-
         SetFans(1);
         Receive(GameMsgType.MSG_S2C_StarShow_RefreshFanInfoRes);
-        Assert.True(fanBtn.enabled && !idolBtn.enabled);
+        Assert.True(fanBtn.enabled);
         Assert.Equal(Color.white, fanBtn.GetComponent<UISprite>().color);
         Assert.Equal(new[] { "fan1" }, Names(m_Funs));
+
+        UIMgr.HideUI(UIFlag.ui_starshow_signup);
+        Assert.Empty(m_Funs.DataList());
+        Assert.False(m_Funs.gameObject.activeSelf);
+        UIMgr.ShowUISync(UIFlag.ui_starshow_signup, EStarShowSignUpViewType.IdolView);
+        Click(m_Idol, "OnClickRefreshBtn");
+        Assert.False(idolBtn.enabled || m_Funs.gameObject.activeSelf);
         StarShowSignInfoData.m_IdolList.Add(new StarShowIdolOnlineInfo { m_strRoleName = "idol" });
         Receive(GameMsgType.MSG_S2C_StarShow_RefreshIdolInfoRes);
         Assert.True(idolBtn.enabled);
         Assert.Equal(new[] { "idol" }, Names(m_Idol));
 
-        m_Funs.HideUIView();
-        Assert.Empty(m_Funs.DataList());
-        Assert.False(m_Funs.gameObject.activeSelf);
         Click(m_Idol, "OnClickCloseBtn");
         Assert.Empty(m_Idol.DataList());
-        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_starshow_signup));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_starshow_signup) || m_Idol.gameObject.activeSelf);
     }
 
     [Fact]

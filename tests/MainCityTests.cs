@@ -33,39 +33,40 @@ using Xunit;
 /// </summary>
 public class MainCityTests : EngineTest
 {
-	private class WorldWnd : UIWnd
-	{
-		public override UIFlag UIID
-		{
-			get { return UIFlag.ui_world; }
-		}
-	}
-
 	private readonly Dictionary<string, ShowEffectControl> m_Ctrl = new Dictionary<string, ShowEffectControl>();
 	private readonly Dictionary<string, GameObject> m_Obj = new Dictionary<string, GameObject>();
 	private readonly SystemManager m_Sys = SystemManager.SysMgr;
 	private GameObject m_World;
 
-	/// <summary>The bar's object in a new main-city window, inactive until Open.</summary>
-	private T NewBar<T>() where T : MonoBehaviour
+	/// <summary>The bar's object in a new main-city window holding it in that field, inactive until Open.</summary>
+	private T NewBar<T>(string field) where T : MonoBehaviour
 	{
 		m_World = NewObject("world", null, false);
-		m_World.AddComponent<WorldWnd>();
-		return NewComponent<T>("bar", m_World);
+		T bar = NewComponent<T>("bar", m_World);
+		m_World.AddComponent<WorldUI_Control>().Set(field, bar);
+		return bar;
 	}
 
+	/// <summary>The window is loaded, then shown, which starts its bars.</summary>
 	private T Open<T>(T bar) where T : Component
 	{
 		m_World.SetActive(true);
+		UIMgr.ShowUISync(UIFlag.ui_world);
 		Frame();
 		return bar;
+	}
+
+	private static void Reopen()
+	{
+		UIMgr.HideUI(UIFlag.ui_world);
+		UIMgr.ShowUISync(UIFlag.ui_world);
 	}
 
 	/// <summary>Buttons (m_<name>Ctrl, marks under their content) in a grid, and plain objects, set by field name.</summary>
 	private UIGrid Fill(Component bar, string[] ctrls, params string[] objects)
 	{
 		UIGrid grid = NewComponent<UIGrid>("grid", bar.gameObject);
-		bar.Set("m_BelongWnd", m_World.GetComponent<WorldWnd>());
+		bar.Set("m_BelongWnd", m_World.GetComponent<WorldUI_Control>());
 		foreach (string name in ctrls)
 		{
 			GameObject go = NewObject(name, grid.gameObject);
@@ -104,7 +105,7 @@ public class MainCityTests : EngineTest
 
 	private WorldUI_MainCut NewMainCut()
 	{
-		WorldUI_MainCut bar = NewBar<WorldUI_MainCut>();
+		WorldUI_MainCut bar = NewBar<WorldUI_MainCut>("m_MainCut");
 		UIGrid grid = Fill(bar, new[] { "FresherReward", "FresherQuest", "OnlineReward", "Vip", "Mail", "Signin" }, "OnLineNotYet", "OnLineTimeUp");
 		bar.Set("m_AniCtrlsGrid", grid).Set("m_RemainTime", NewComponent<UILabel>("time", bar.gameObject));
 		VIPData.Instance.VIPInfo = new CVIPInfo();
@@ -114,7 +115,7 @@ public class MainCityTests : EngineTest
 	/// <summary>Every switch on but HideForIos, every function unlocked.</summary>
 	private WorldUI_ShortCut NewShortCut()
 	{
-		WorldUI_ShortCut bar = NewBar<WorldUI_ShortCut>();
+		WorldUI_ShortCut bar = NewBar<WorldUI_ShortCut>("m_ShortCut");
 		UIGrid grid = Fill(bar, new[] { "MagicArrayEffect", "StarShowEffect", "ActivityEffect", "WelfareEffect", "PuzzleEffect", "CatTreasureEffect", "RechargeEffect", "OneYuanEffect", "CumulativeRecharge", "CumulativeSpend", "DailyRechargeSpend", "ExchangeItem", "LoveFund" },
 			"RechargeTipObj", "FirstRecharge", "Recharge", "TipObject", "TipObjectParent", "Contract", "Stretch", "ContentObj", "ToggleForeground");
 		UIImageButton btn = NewComponent<UIImageButton>("recharge", bar.gameObject);
@@ -145,13 +146,13 @@ public class MainCityTests : EngineTest
 	[Fact]
 	public void PlatformButtons_HideSupportBySwitch_SendClicks()
 	{
-		WorldUI_Control_TW bar = NewBar<WorldUI_Control_TW>();
+		WorldUI_Control_TW bar = NewBar<WorldUI_Control_TW>("m_ControlTW");
 		UIImageButton service = NewComponent<UIImageButton>("service", bar.gameObject);
 		bar.Set("m_BtnServiceCenter", service);
-		Open(bar).InitData();
+		Open(bar);
 		Assert.True(service.gameObject.activeSelf);
 		m_Sys.SetFunctionState(FunctionSwitch.HideForIos, true);
-		bar.InitData();
+		Reopen();
 		Assert.False(service.gameObject.activeSelf);
 
 		string call = "com.unity3d.player.UnityPlayer.currentActivity.sendPlatformMessage(";
@@ -169,7 +170,7 @@ public class MainCityTests : EngineTest
 		VIPData.Instance.VIPInfo = new CVIPInfo { m_bValid = true, m_bCanGetGrowth = true };
 		MailData.NewMailCount = 2;
 		SigninData.m_bTodaySigned = true;
-		bar.InitMainCut();
+		Reopen();
 		Assert.True(On("Vip") && On("Mail"));
 		Assert.False(On("Signin"));
 
@@ -255,7 +256,7 @@ public class MainCityTests : EngineTest
 		OneYuanData.m_bIsOpen = true;
 		LoveFundData.IsPlatformOpen = true;
 		LoveFundData.CurInvestState = FundInvestState.HasInvestReward;
-		bar.InitShortCut();
+		Reopen();
 		foreach (string ctrl in new[] { "MagicArrayEffect", "ActivityEffect", "WelfareEffect", "PuzzleEffect", "OneYuanEffect", "CumulativeRecharge", "LoveFund" })
 		{
 			Assert.True(Shows(ctrl) && On(ctrl), ctrl);

@@ -70,14 +70,9 @@ public class WeddingRing_Item : OverlappedItemBase
             return;
         }
         WeddingRingInfoBase info = m_Ring.m_RingInfoBase;
-        if (m_Ring is WeddingSpecialRing)
-        {
-            m_Ctrl.CurSpecailInfo = (WeddingSpecialRing)m_Ring;
-        }
-        else
-        {
-            m_Ctrl.CurrentNormalInfo = (WeddingCommonRing)m_Ring;
-        }
+        // The ring picked is the only ring chosen, whichever page it is on.
+        m_Ctrl.CurSpecailInfo = m_Ring as WeddingSpecialRing;
+        m_Ctrl.CurrentNormalInfo = m_Ring as WeddingCommonRing;
         m_Ctrl.CurrentRingID = info.RingId;
         switch (m_Ring.m_State)
         {

@@ -142,8 +142,9 @@ public class WeddingRingTests : EngineTest
     }
 
     [Fact]
-    public void ReceiveSendsTheSpecialRingFirst_ErrorsToastTheirCode()
+    public void ActsOnTheRingPickedLastOfEitherPage_ErrorsToastTheirCode()
     {
+        GiveItem(900, Item_Column.ItemBagColumn_Expandable, 0, 2);
         Open();
         Click(m_Wnd, "OnSpecialRing");
         Select(0);
@@ -153,10 +154,19 @@ public class WeddingRingTests : EngineTest
         Click(m_Wnd, "OnClickBtn");
 
         GameMsg_C2S_GetWeddingRing msg = Sent<GameMsg_C2S_GetWeddingRing>().Single();
-        Assert.True(msg.m_bSpecial);
-        Assert.Equal(1, msg.m_nIndex);
+        Assert.Equal("False 4", msg.m_bSpecial + " " + msg.m_nIndex);
         Receive(new GameMsg_S2C_GetWeddingRingResult { m_nError = 3 });
         Assert.Equal("WeddingRing_Error_3", Toast);
+
+        Click(m_Wnd, "OnSpecialRing");
+        Select(0);
+        Click(m_Wnd, "OnCommonRing");
+        Click(m_Wnd, "OnClickNext");
+        Select(0);
+        Click(m_Wnd, "OnClickBtn");
+        Shown<TipsBoxParam>(UIFlag.ui_tipsbox).m_OnYes();
+        GameMsg_C2S_LevelUpWeddingRing levelUp = Sent<GameMsg_C2S_LevelUpWeddingRing>().Single();
+        Assert.Equal("False 3", levelUp.m_bSpecial + " " + levelUp.m_nIndex);
     }
 
     [Fact]

@@ -164,9 +164,10 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         PushFuncData.RegisterOnNewPush(RefreshPushPoint);
         QuestData.RegisterOnChangeReward(RefreshQuestPoint);
         PushFuncData.RegisterOnNewPush(RefreshQuestPoint);     
-        // Hides all three tabs and leaves the current page type unchanged. OnClickPushFunc then
-        // sees a different type (None after hide) and rebuilds the push tab.
+        // Hides all three tabs and clears the current page, so OnClickPushFunc always rebuilds
+        // the push tab, on a refresh too.
         SetGameObjActive(false, false, false);
+        ClearData();
         OnClickPushFunc();
         ShowNewGuide();
         RefreshQuestPoint();
@@ -385,7 +386,7 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         GameMsg_C2S_GetQuestState msg = new GameMsg_C2S_GetQuestState();
         msg.m_QuestIDList.AddRange(list);
         NetworkMgr.SendMsg(msg);
-        MsgWaitMgr.StartWaiting((GameMsgType)MSG.MSG_C2S_GetQuestState);
+        MsgWaitMgr.StartWaiting((GameMsgType)MSG.MSG_S2C_GetQuestStateRes);
     }
 
     private void OpenCatTreasureUI(GameMsgBase msg)

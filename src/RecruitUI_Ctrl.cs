@@ -206,6 +206,7 @@ public class RecruitUI_Ctrl : UIWnd
             // The picture is always written to the same file name, so each share overwrites the
             // previous picture.
             m_FilePathTemp = data.m_AbsoluteParentPath + m_FileName;
+            bool isSaved = false;
            
             try
             {
@@ -215,6 +216,7 @@ public class RecruitUI_Ctrl : UIWnd
                 }
 
                 File.WriteAllBytes(m_FilePathTemp, data.m_Texture.EncodeToPNG());
+                isSaved = true;
 
                 // The toast is sent through the Android activity, so this block needs an Android
                 // player.
@@ -239,8 +241,8 @@ public class RecruitUI_Ctrl : UIWnd
                 Debug.LogWarning("Save screenShot image failed." + ex);
             }
 
-            // The captured texture is freed right after saving. Sharing then uses the file path
-            // even if saving failed.
+            // The captured texture is freed right after saving. The picture is shared only if it
+            // was saved.
             RecruitData.m_CurrentCaptureData = null;
             data.ReleaseTexture();
             m_SharePhotoCtrl.gameObject.SetActive(false);
@@ -254,7 +256,10 @@ public class RecruitUI_Ctrl : UIWnd
                 shareContent = SystemTips.GetTipsContent("Share_InvitationPhoto_Txt", string.Empty, RecruitData.m_strInviteCode, ThirdData.m_ServerName);
             }
 
-            MainLogic.SharePhoto(m_FilePathTemp, shareContent, platformType.ToString(), "0");
+            if (isSaved)
+            {
+                MainLogic.SharePhoto(m_FilePathTemp, shareContent, platformType.ToString(), "0");
+            }
         }
         else
         {

@@ -320,7 +320,7 @@ public class WorldUI_MainCut : NetMonoBehaviour
 
 	private void OnClickChatBtn()
 	{
-		OpenUI(UIFlag.ui_signin);
+		OpenUI(UIFlag.ui_chat);
 	}
 
 	private void OnClickFresherRewardBtn()

@@ -186,6 +186,8 @@ public class MainCityTests : EngineTest
 		Assert.False(On("Mail"));
 		Click(bar, "OnClickMailBtn");
 		OverCity(UIFlag.ui_mail);
+		Click(bar, "OnClickChatBtn");
+		OverCity(UIFlag.ui_chat);
 	}
 
 	[Fact]

@@ -186,6 +186,8 @@ public class MiShuTests : EngineTest
         Quest(2, 1, side: true);
         Open();
         Assert.Equal(new[] { "Mall Mall!", "Wedding Wedding!" }, Cards<PushFuncItem>(PushGrid).Select(c => Text(c, "m_TitleLbl") + " " + Text(c, "m_Describe")));
+        Open();
+        Assert.True(On(m_Wnd, "m_PushFuncObj") && Cards<PushFuncItem>(PushGrid).Count == 2);
         Click(Cards<PushFuncItem>(PushGrid)[0], "OnClickGoToBtn");
         WndData data = UIMgr.GetWndData(UIFlag.ui_mall);
         Assert.True(data.ParentFlag == UIFlag.ui_mishu && data.ReturnFlag == UIFlag.ui_mishu);
@@ -303,6 +305,8 @@ public class MiShuTests : EngineTest
         Assert.Equal("Quest reward 100 601 9 1", shown.m_strTitle + " " + reward.m_NumericalDic[ItemNumerical_Type.Money] + " " +
             reward.m_ListRewardItems.Single().m_nItemID + " " + reward.m_nMedalID + " " + reward.m_nRewardType);
         Assert.Equal(new ushort[] { 1, 2, 3, 4 }, Sent<GameMsg_C2S_GetQuestState>().Single().m_QuestIDList);
+        Receive(GameMsgType.MSG_S2C_GetQuestStateRes);
+        Assert.False(MsgWaitMgr.IsWaiting);
         Receive(new GameMsg_S2C_GetQuestRewardResult { m_nResult = 2 });
         Assert.Equal("The reward could not be claimed", TakeTip());
         Assert.Equal(2, Sent<GameMsg_C2S_GetQuestState>().Count);

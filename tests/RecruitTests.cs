@@ -154,7 +154,7 @@ public class RecruitTests : EngineTest
     }
 
     [Fact]
-    public void Share_SavesThePngToastsReleasesAndShares_AFailedWriteStillShares()
+    public void Share_SavesThePngToastsReleasesAndShares_AFailedWriteSharesNothing()
     {
         string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         CaptureCameraData.m_strSaveFolder = dir;
@@ -179,7 +179,7 @@ public class RecruitTests : EngineTest
         File.Delete(file);
         string fail = "The picture could not be saved)";
         Assert.Equal(new[] { "Picture saved to " + dir + ")", fail, fail, fail }, Calls("showToast"));
-        Assert.Equal(new[] { "1", "0", "2", "0" }, Calls("sharePhoto").Select(c => c.Split(", ")[2]));
+        Assert.Single(Calls("sharePhoto"));
     }
 
     [Fact]

@@ -25,6 +25,7 @@ namespace PrideLor.Client.Common
         ui_allgamesetting,
         ui_ranking,
         ui_signin,
+        ui_chat,
         ui_vip,
         ui_vipactivetips,
         ui_mail,

@@ -5,6 +5,6 @@ namespace PrideLor.Client.Network
     /// </summary>
     public enum MSG : ushort
     {
-        MSG_C2S_GetQuestState = (ushort)GameMsgType.MSG_C2S_GetQuestState,
+        MSG_S2C_GetQuestStateRes = (ushort)GameMsgType.MSG_S2C_GetQuestStateRes,
     }
 }

@@ -113,7 +113,7 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         // step.
         if (!NewGuideData.m_GuideStepComplete && NewGuideData.m_NewGuideStep == NewGuideStep.TheGuideEnds)
         {
-            FinishGuideStep(NewGuideStep.TheGuideEnds, (byte)1);
+            FinishGuideStep(NewGuideStep.TheGuideEnds, 1);
         }
         UIMgr.CloseUI(this);
     }
@@ -270,7 +270,7 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         {
             // In the assistant guide step, opening the daily tab finishes sub-step 6 and then
             // shows the next arrow.
-            FinishGuideStep(NewGuideStep.Mishu, (byte)6);
+            FinishGuideStep(NewGuideStep.Mishu, 6);
             ShowNewGuide();
         }
         QuestData.HasNewDailyPush = false;
@@ -292,7 +292,7 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         if (IsCompleteMiShu())
         {
             // Opening the side tab finishes sub-step 8 of the same guide step.
-            FinishGuideStep(NewGuideStep.Mishu, (byte)8);
+            FinishGuideStep(NewGuideStep.Mishu, 8);
             ShowNewGuide();
         }
         QuestData.HasNewSidePush = false;
@@ -386,7 +386,7 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         GameMsg_C2S_GetQuestState msg = new GameMsg_C2S_GetQuestState();
         msg.m_QuestIDList.AddRange(list);
         NetworkMgr.SendMsg(msg);
-        MsgWaitMgr.StartWaiting((GameMsgType)MSG.MSG_S2C_GetQuestStateRes);
+        MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_GetQuestStateRes);
     }
 
     private void OpenCatTreasureUI(GameMsgBase msg)
@@ -632,22 +632,12 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
 
     private bool IsCompleteMiShu()
     {
-        bool _tmp = false;
-        if (!NewGuideData.m_GuideStepComplete && NewGuideData.m_NewGuideStep == NewGuideStep.Mishu)
-        {
-            _tmp = true;
-        }
-        return _tmp;
+        return !NewGuideData.m_GuideStepComplete && NewGuideData.m_NewGuideStep == NewGuideStep.Mishu;
     }
 
     private bool IsCompleteEndGuide()
     {
-        bool _tmp = false;
-        if (!NewGuideData.m_GuideStepComplete && NewGuideData.m_NewGuideStep == NewGuideStep.TheGuideEnds)
-        {
-            _tmp = true;
-        }
-        return _tmp;
+        return !NewGuideData.m_GuideStepComplete && NewGuideData.m_NewGuideStep == NewGuideStep.TheGuideEnds;
     }
 
     /// <summary>

@@ -175,7 +175,7 @@ public class ActivenessUI_Controller : NetMonoBehaviour
                 if (reward != null)
                 {
                     m_MinActivenessList.Add(reward.MinActiveness);
-                    GameObject itemObj = (GameObject)Instantiate(m_ListItemObj);
+                    GameObject itemObj = Instantiate(m_ListItemObj);
                     if (itemObj != null)
                     {
                         itemObj.name = "RewardItem" + (i + 1);

@@ -58,7 +58,7 @@ public class DragpanelItemCache<T> where T : MonoBehaviour
         }
         else
         {
-            GameObject go = (GameObject)Object.Instantiate(m_ItemPrefab);
+            GameObject go = Object.Instantiate(m_ItemPrefab);
             AddToParent(go);
             item = go.GetComponent<T>();
             if (item == null)

@@ -207,7 +207,7 @@ public class PlayerComSkin
         bool b = false;
         if (mPlayerItems != null && mPlayerItems.HasTransformCloth())
         {
-            CEquipItem item = mPlayerItems.GetItemByPos(Item_Column.ItemPlayerColumn_ClothTransform, (byte)ItemCloth_Type.ItemCloth_Type_Skin) as CEquipItem;
+            CEquipItem item = mPlayerItems.GetItemByPos(Item_Column.ItemPlayerColumn_ClothTransform, (byte)ItemCloth_Type.ItemCloth_Type_Skin);
             if (item != null)
             {
                 skinItemID = item.ItemInfo.m_nType;
@@ -229,7 +229,7 @@ public class PlayerComSkin
         bool b = false;
         if (mPlayerItems != null)
         {
-            CEquipItem item = mPlayerItems.GetItemByPos(Item_Column.ItemPlayerColumn_ClothCapsule, (byte)ItemCloth_Type.ItemCloth_Type_Skin) as CEquipItem;
+            CEquipItem item = mPlayerItems.GetItemByPos(Item_Column.ItemPlayerColumn_ClothCapsule, (byte)ItemCloth_Type.ItemCloth_Type_Skin);
             if (item != null)
             {
                 skinItemID = item.ItemInfo.m_nType;
@@ -258,15 +258,10 @@ public class PlayerComSkin
 
     private bool GetColor_initConfig(ref uint skinItemID)
     {
-        bool b = false;
         // Requires mPlayer to be set.
         string initEquipStr = SystemSetting.GetInitEquipResStr(ItemCloth_Type.ItemCloth_Type_Skin, mPlayer.RoleAttr.IsBoy);
         // A failed parse leaves skinItemID at zero, and GetSkinColor then falls back to white.
-        if (uint.TryParse(initEquipStr, out skinItemID))
-        {
-            b = true;
-        }
-        return b;
+        return uint.TryParse(initEquipStr, out skinItemID);
     }
 
     #endregion

@@ -60,9 +60,8 @@ public class RechargeRebateUICtrl : UIWnd
 
     IEnumerator LoadRuleData()
     {
-        IEnumerator itor = null;
         RechargeRebateLoader rechargeRebateLoader = new RechargeRebateLoader();
-        itor = rechargeRebateLoader.Load(CommonValue.StaDataDir, CommonValue.StaDataWWWDir, CommonValue.InStaDataDir, CommonValue.InStaDataWWWDir, CommonValue.NetStaDataDir, @"rechargeRebate.txt");
+        IEnumerator itor = rechargeRebateLoader.Load(CommonValue.StaDataDir, CommonValue.StaDataWWWDir, CommonValue.InStaDataDir, CommonValue.InStaDataWWWDir, CommonValue.NetStaDataDir, @"rechargeRebate.txt");
 
         while (itor.MoveNext())
         {

@@ -173,8 +173,7 @@ public class StarShowRankItem : OverlappedItemBase
 				sprName = null;
 			}
 			if ( string.IsNullOrEmpty(sprName) ) {
-				sprName = formIndex.ToString();
-				SetIndexLabel(sprName);
+				SetIndexLabel(formIndex.ToString());
 				SetIndexSprite(null);
 			} else {
 				SetIndexLabel(null);

@@ -62,7 +62,7 @@ public class UIOverlappedGrid : MonoBehaviour
         int i = nPage % m_nCellCount;
         while (i >= m_CellList.Count)
         {
-            GameObject go = (GameObject)Object.Instantiate(m_CellPrefab);
+            GameObject go = Object.Instantiate(m_CellPrefab);
             go.transform.SetParent(transform, false);
             m_CellList.Add(go.GetComponent<UIOverlappedCell>());
             m_CellList[m_CellList.Count - 1].OnCellCreate(this, m_CellList.Count - 1);
@@ -91,9 +91,9 @@ public class UIOverlappedGrid : MonoBehaviour
     /// <summary>
     /// A cell has filled its page and gives the page count.
     /// </summary>
-    public void SyncCell(int nCellIndex, int nCellCount)
+    public void SyncCell(int nCellIndex, int nPageCount)
     {
-        m_nPageCount = nCellCount;
+        m_nPageCount = nPageCount;
     }
 
     private void HideCells()

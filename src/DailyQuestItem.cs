@@ -181,9 +181,9 @@ public class DailyQuestItem : OverlappedItemBase
                 }
                 
             }
-            // A zero jump target hides the jump button whatever the state, after the branch above
+            // A NoJump target hides the jump button whatever the state, after the branch above
             // may have shown it.
-            if (qItem.m_JumpTarget == 0)
+            if (qItem.m_JumpTarget == (byte)JumpType.NoJump)
             {
                 m_JumpBtn.gameObject.SetActive(false);
             }
@@ -321,7 +321,7 @@ public class DailyQuestItem : OverlappedItemBase
         {
             CQuestNumerical questNumerical = null;
             CQuestItem qItem = null;
-            QuestMedalItem questMianQst = null;
+            QuestMedalItem questMedal = null;
 
             List<RewardItemElem> rewardImtElems = new List<RewardItemElem>();
             RewardItemElem rewardImtElem = null;
@@ -332,7 +332,7 @@ public class DailyQuestItem : OverlappedItemBase
                 object obj = rewardInfoList[i];
                 questNumerical = obj as CQuestNumerical;
                 qItem = obj as CQuestItem;
-                questMianQst = obj as QuestMedalItem;
+                questMedal = obj as QuestMedalItem;
                 if (questNumerical != null)
                 {
                     rewardImtAndMoney.AddNumericalReward(questNumerical.m_ItemType, questNumerical.Value);
@@ -349,10 +349,10 @@ public class DailyQuestItem : OverlappedItemBase
                     rewardImtElems.Add(rewardImtElem);
                 }
 
-                if (questMianQst != null)
+                if (questMedal != null)
                 {
-                    rewardImtAndMoney.m_nMedalID = questMianQst.m_MedalId;
-                    rewardImtAndMoney.m_nRewardType = questMianQst.m_IsVIP ? (byte)1 : (byte)0;
+                    rewardImtAndMoney.m_nMedalID = questMedal.m_MedalId;
+                    rewardImtAndMoney.m_nRewardType = questMedal.m_IsVIP ? (byte)1 : (byte)0;
                 }
             }
             rewardImtAndMoney.m_ListRewardItems = rewardImtElems;
@@ -433,15 +433,15 @@ public class DailyQuestItem : OverlappedItemBase
         if (m_RewardOverlapped != null && m_RewardOverlapped.Unit != null && m_RewardOverlapped.Unit.ItemMgr != null)
         {
             var itemCache = m_RewardOverlapped.Unit.ItemMgr.ItemCache;
-            DailyRewardItem DailyRewardItem = null;
+            DailyRewardItem rewardItem = null;
             if (itemCache != null)
             {
                 for (int i = 0; i < itemCache.ItemList.Count; i++)
                 {
-                    DailyRewardItem = itemCache.ItemList[i].GetComponent<DailyRewardItem>();
-                    if (DailyRewardItem != null)
+                    rewardItem = itemCache.ItemList[i].GetComponent<DailyRewardItem>();
+                    if (rewardItem != null)
                     {
-                        DailyRewardItem.ClearData();
+                        rewardItem.ClearData();
                     }
                 }
             }

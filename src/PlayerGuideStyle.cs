@@ -130,15 +130,15 @@ public class PlayerGuideStyle : PlayerStyle
         m_CurrentEffectLv = beatBonus;
     }
 
-    void SendEventByMaker(string event1)
+    void SendEventByMaker(string eventName)
     {
-        int num = m_DanceEffectPlayMakerFsm.Count;
-        for (int i = 0; i < num; i++)
+        int fsmCount = m_DanceEffectPlayMakerFsm.Count;
+        for (int i = 0; i < fsmCount; i++)
         {
             PlayMakerFSM playMakerFsm = m_DanceEffectPlayMakerFsm[i];
             if (playMakerFsm != null)
             {
-                playMakerFsm.SendEvent(event1);
+                playMakerFsm.SendEvent(eventName);
             }
             else
             {

@@ -88,11 +88,11 @@ public class StarShowSignUI_FunsUnit : UIOverlappedCell
 		for (int i = 0; i < itemCount; i++)
 		{
 			int itemIndex = firstIndex + i;
-			StarShowSignUI_FunsItem station = m_ItemCache.OccupyItem();
-			if (station != null) {
+			StarShowSignUI_FunsItem funsItem = m_ItemCache.OccupyItem();
+			if (funsItem != null) {
 				// The position inside the page drives default selection, while itemIndex + 1 is
 				// the displayed rank.
-				station.FillData(mStarShowFanView, i, itemIndex + 1, funsList[itemIndex], transform);
+				funsItem.FillData(mStarShowFanView, i, itemIndex + 1, funsList[itemIndex], transform);
 			}
 		}
 		

@@ -193,7 +193,7 @@ public class WeddingRing_Control : UIWnd, IUpdatePageHandler
             var mPlayer = CommonLogicData.MainPlayer;
             if (mPlayer != null && mPlayer.RoleItem != null)
             {
-                var mRingItem = (CEquipItem) mPlayer.RoleItem.GetItemByPos(Item_Column.ItemPlayerColumn_WeddingRing, 0);
+                var mRingItem = mPlayer.RoleItem.GetItemByPos(Item_Column.ItemPlayerColumn_WeddingRing, 0);
                 if (mRingItem != null && mRingItem.m_ItemInfo.m_nType == rMsg.nItemType)
                 {
                     // The grid is rebuilt for whichever ring page is open so the equipped mark
@@ -474,7 +474,7 @@ public class WeddingRing_Control : UIWnd, IUpdatePageHandler
         if (mPlayer != null && mPlayer.RoleItem != null)
         {
             var mRingItem = mPlayer.RoleItem.GetItemByType(CurrentRingID);
-            var mWeddingRing = (CEquipItem)mPlayer.RoleItem.GetItemByPos(Item_Column.ItemPlayerColumn_WeddingRing, 0);
+            var mWeddingRing = mPlayer.RoleItem.GetItemByPos(Item_Column.ItemPlayerColumn_WeddingRing, 0);
             // If this step is skipped, the new ring is used while another is still in the slot.
             if (mWeddingRing != null) //有装备婚戒，先卸下
             {

@@ -249,10 +249,10 @@ public class WorldUI_MainCut : NetMonoBehaviour
 		FresherRewardData data = AllActivityData.m_FresherRewardDataInfo;
 		if (data != null)
 		{
-			ushort ReceivedCount = data.UnReceivedFresherRewardCount();
+			ushort unreceivedCount = data.UnReceivedFresherRewardCount();
 			if (m_FresherRewardCtrl != null)
 			{
-				m_FresherRewardCtrl.ShowRedPoint(ReceivedCount > 0);
+				m_FresherRewardCtrl.ShowRedPoint(unreceivedCount > 0);
 			}
 		}
 		else
@@ -263,10 +263,10 @@ public class WorldUI_MainCut : NetMonoBehaviour
 
 	private void FresherQuestEffect()
 	{
-		int ReceivedCount = FresherQuestData.GetUnAwardCount();
+		int unawardedCount = FresherQuestData.GetUnAwardCount();
 		if (m_FresherQuestCtrl != null)
 		{
-			m_FresherQuestCtrl.ShowRedPoint(ReceivedCount > 0);
+			m_FresherQuestCtrl.ShowRedPoint(unawardedCount > 0);
 		}
 	}
 
@@ -358,9 +358,9 @@ public class WorldUI_MainCut : NetMonoBehaviour
 
 	private void IsOpenChildObj(uint funcID, bool open)
 	{
-		// The id is cut to a byte before the cast, so only its low 8 bits choose the case; ids
-		// with no matching case do nothing.
-		switch ((UnlockFuncType)(byte)funcID)
+		// UnlockFuncType is a byte enum, so only the id's low 8 bits choose the case; ids with no
+		// matching case do nothing.
+		switch ((UnlockFuncType)funcID)
 		{
 			case UnlockFuncType.FresherReward:
 				if (m_FresherRewardCtrl != null)

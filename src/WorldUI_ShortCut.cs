@@ -227,8 +227,7 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         if (m_ActivityEffectCtrl != null && NewGuideData.GetUnlockState(UnlockFuncType.Activity))
         {
             m_ActivityEffectCtrl.gameObject.SetActive(true);
-            int count = 0;
-            count += AllActivityData.NotReadCount;
+            int count = AllActivityData.NotReadCount;
             // Unread activities also count toward the bar-wide red point total.
             m_RedPointsCount += count;
             m_ActivityEffectCtrl.ShowRedPoint(count > 0);
@@ -248,8 +247,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         {
             return;
         }
-
-        int count = 0;
 
         // The totals are rebuilt from zero on every refresh, because each effect method below only
         // adds to them.
@@ -280,7 +277,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
             else
             {
                 m_WelfareEffectCtrl.gameObject.SetActive(false);
-                count++;
             }
         }
         #endregion
@@ -297,7 +293,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
             else
             {
                 m_MagicArrayEffectCtrl.gameObject.SetActive(false);
-                count++;
             }
         }
 
@@ -315,7 +310,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
             else
             {
                 m_StarShowEffectCtrl.gameObject.SetActive(false);
-                count++;
             }
         }
         #endregion
@@ -331,7 +325,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
             else
             {
                 m_PuzzleEffectCtrl.gameObject.SetActive(false);
-                count++;
             }
         }
         #endregion
@@ -346,7 +339,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         else
         {
             m_CatTreasureEffectCtrl.gameObject.SetActive(false);
-            count++;
         }
         #endregion
 
@@ -701,7 +693,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
 
     void PuzzleEffect()
     {
-        bool bShow = false;
         int nCount = 0;
         for (int i = 0; i < PuzzleData.m_PuzzleList.Count; ++i)
         {
@@ -715,7 +706,6 @@ public class WorldUI_ShortCut : NetMonoBehaviour
                 if ((nNormalOwn >= PuzzleData.m_PuzzleList[i].m_NormalItem.m_nCount) || 
                     (nSpecialOwn >= PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nCount && PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nCount > 0))
                 {
-                    bShow = true;
                     nCount++;
                     // One ready puzzle is enough for the red dot, so this adds at most 1 to the
                     // total.
@@ -1059,7 +1049,7 @@ public class WorldUI_ShortCut : NetMonoBehaviour
             {
                 // Buttons for functions still in the unlock list have their children hidden until
                 // the unlock show finishes. Then OpenChildObj shows them again.
-                CloseChildObj(lstUnlockID[i], false);
+                IsOpenChildObj(lstUnlockID[i], false);
             }
         }
     }
@@ -1068,11 +1058,11 @@ public class WorldUI_ShortCut : NetMonoBehaviour
     {
         // open defaults to true, so this shows the button's children, and the grids are re-laid
         // out to make room.
-        CloseChildObj(funcID);
+        IsOpenChildObj(funcID);
         Reposition();
     }
 
-    void CloseChildObj(uint funcID, bool open = true)
+    void IsOpenChildObj(uint funcID, bool open = true)
     {
         switch ((UnlockFuncType)funcID)
         {

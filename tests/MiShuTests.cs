@@ -70,11 +70,11 @@ public class MiShuTests : EngineTest
             .Set("m_GoToControl", questCard.AddComponent<GoToTargetControl>());
 
         ActivenessUI_Controller act = C<ActivenessUI_Controller>(daily);
-        GameObject a = act.gameObject;
-        act.Set("m_LsitParents", O(a)).Set("m_ListItemObj", NewTier(a, false).gameObject)
-            .Set("m_CurScoreObj", O(a)).Set("m_WeekRewardItems", new[] { NewTier(a, true), NewTier(a, true) })
-            .Set("m_DailyActiveness", C<UILabel>(a)).Set("m_ProgressSprite", C<UISprite>(a))
-            .Set("m_ProgressBg", C<UISprite>(a)).Set("m_InitialPos", new Vector3(-200, 0, 0));
+        GameObject actObj = act.gameObject;
+        act.Set("m_LsitParents", O(actObj)).Set("m_ListItemObj", NewTier(actObj, false).gameObject)
+            .Set("m_CurScoreObj", O(actObj)).Set("m_WeekRewardItems", new[] { NewTier(actObj, true), NewTier(actObj, true) })
+            .Set("m_DailyActiveness", C<UILabel>(actObj)).Set("m_ProgressSprite", C<UISprite>(actObj))
+            .Set("m_ProgressBg", C<UISprite>(actObj)).Set("m_InitialPos", new Vector3(-200, 0, 0));
 
         GameObject guides = O(root);
         wnd.Set("m_PushFuncObj", push).Set("m_DailyQuestObj", daily).Set("m_SideQuestObj", side).Set(PushGrid, NewGrid(push, pushCard))
@@ -121,9 +121,9 @@ public class MiShuTests : EngineTest
             .Set("m_selectText", C<UILabel>(go)).Set("m_playMaker", go.AddComponent<PlayMakerFSM>());
     }
 
-    private static QuestItem Quest(ushort id, byte state, JumpType jump = JumpType.Target_Mall, EKindType kind = 0, bool side = false, params object[] rewards)
+    private static QuestItem Quest(ushort id, byte state, JumpType jump = JumpType.Target_Mall, EKindType kind = EKindType.None, bool side = false, params object[] rewards)
     {
-        QuestItem quest = new QuestItem { m_nQuestID = id, m_strName = "quest" + id, m_nType = (byte)(side ? 2 : 1), m_nKind = (byte)kind, m_nState = state, m_JumpTarget = (byte)jump };
+        QuestItem quest = new QuestItem { m_nQuestID = id, m_strName = "quest" + id, m_nType = (byte)(side ? EQuestType.NORMAL : EQuestType.EVERYDAY), m_nKind = (byte)kind, m_nState = state, m_JumpTarget = (byte)jump };
         CQuestDocNew doc = new CQuestDocNew();
         doc.Complete.Add(Quest_Complete_Type.Music, new QuestComplete { CompleteType = Quest_Complete_Type.Music, TargetCount = 3 });
         doc.m_FemaleRewardList.AddRange(rewards);
@@ -135,7 +135,7 @@ public class MiShuTests : EngineTest
 
     private static void Func(string name, JumpType jump, string tex = null, int money = 0, int bind = 0, params uint[] items)
     {
-        PushFunctionInfo info = new PushFunctionInfo { m_strName = name, m_strSynopsis = name + "!", m_IconType = (byte)(tex == null ? 0 : 1), m_strIconName = tex ?? "icon_" + name, m_JumpType = (byte)jump };
+        PushFunctionInfo info = new PushFunctionInfo { m_strName = name, m_strSynopsis = name + "!", m_IconType = (byte)(tex == null ? PushFuncIconType.EnumPushFuncIconSprite : PushFuncIconType.EnumPushFuncIconTex), m_strIconName = tex ?? "icon_" + name, m_JumpType = (byte)jump };
         info.m_completeReward = new RewardItem { m_nMoney = money, m_nBindMoney = bind };
         info.m_completeReward.m_ListRewardItems.AddRange(items.Select(i => new RewardItemElem { m_nItemID = i, m_nCount = 1 }));
         PushFuncData.CurFuncList.Add(info);
@@ -281,7 +281,7 @@ public class MiShuTests : EngineTest
     {
         Quest(1, 4);
         Quest(2, 4);
-        Quest(3, 4, JumpType.Target_Mall, 0, false, new CQuestNumerical { m_ItemType = ItemNumerical_Type.Money, Value = 100 },
+        Quest(3, 4, JumpType.Target_Mall, EKindType.None, false, new CQuestNumerical { m_ItemType = ItemNumerical_Type.Money, Value = 100 },
             new CQuestItem { ItemID = 601, QuantityRequired = 2 }, new QuestMedalItem { m_MedalId = 9, m_IsVIP = true });
         Quest(4, 1, side: true);
         OpenDailyCard();
@@ -405,7 +405,7 @@ public class MiShuTests : EngineTest
         go.GotoTarget(JumpType.Target_CatTreasure);
         CatTreasureData.IsOpenBindMB = true;
         go.GotoTarget(JumpType.Target_CatTreasure);
-        Assert.Equal(new byte[] { 0, 1 }, Sent<GameMsg_C2S_GetCatTreasureInfo>().Select(m => m.m_TreasureType));
+        Assert.Equal(new[] { (byte)CatTreasureType.MoneyTreasure, (byte)CatTreasureType.BindMBTreasure }, Sent<GameMsg_C2S_GetCatTreasureInfo>().Select(m => m.m_TreasureType));
         Receive(GameMsgType.MSG_S2C_GetCatTreasureInfoSuc);
         Assert.True(UIMgr.GetWndData(UIFlag.ui_magicarray).ReturnFlag == UIFlag.ui_mishu && UIMgr.GetWndData(UIFlag.ui_cattreasure).ParentFlag == UIFlag.ui_mishu);
         go.GotoTarget(JumpType.Target_StarShow);

@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The recharge rebate window (job 11).
+/// The recharge rebate window.
 /// </summary>
 public class RechargeRebateTests : EngineTest
 {

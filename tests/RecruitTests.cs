@@ -14,7 +14,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The invite window (job 12): code, reward lists and claims, rule help, sharing the picture.
+/// The invite window: code, reward lists and claims, rule help, sharing the picture.
 /// </summary>
 public class RecruitTests : EngineTest
 {
@@ -149,7 +149,7 @@ public class RecruitTests : EngineTest
 
         RecruitData.m_AcculumateRewardDic[2].m_nReceivedFlag = (byte)RecruitRewardFlag.HaveReward;
         RecruitData.m_AcculumateRewardDic[3].m_nReceivedFlag = (byte)RecruitRewardFlag.Recivied;
-        Receive(new GameMsg_S2C_GetInvitationInviterRewardSuc { m_nType = 0, m_nLevel = 2 });
+        Receive(new GameMsg_S2C_GetInvitationInviterRewardSuc { m_nType = (byte)RecruitRewardType.Acclumulate, m_nLevel = 2 });
         Assert.Equal(new[] { "Claimed-", "Claimed-", "Claim-" }, Rows(Button));
     }
 

@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13: the star show sign-up views (fans, idols) in their window, and the rank reward row.
+/// The star show sign-up views (fans, idols) in their window, and the rank reward row.
 /// </summary>
 public class StarShowTests : EngineTest
 {

@@ -16,7 +16,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The wedding ring window (job 14): ring pages, the action button, preview, tips and the server's
+/// The wedding ring window: ring pages, the action button, preview, tips and the server's
 /// results.
 /// </summary>
 public class WeddingRingTests : EngineTest
